@@ -1,0 +1,94 @@
+using System;
+using System.Runtime.CompilerServices;
+using b;
+using Rec3Sdk;
+
+/// <summary>
+/// Members that the open issues own, standing as placeholders until each issue lands.
+/// </summary>
+internal partial class Module1
+{
+	[FixedAddressValueType] internal static bool alk;
+	[FixedAddressValueType] internal static bool aln;
+	[FixedAddressValueType] internal static bool alq;
+	[FixedAddressValueType] internal static bool ali;
+	[FixedAddressValueType] internal static int all;
+	[FixedAddressValueType] internal static unsafe delegate*<void>* amf;
+	[FixedAddressValueType] internal static unsafe delegate*<void>* amj;
+	[FixedAddressValueType] internal static ulong amg;
+	[FixedAddressValueType] internal static __scrt_native_startup_state __scrt_current_native_startup_state;
+	[FixedAddressValueType] internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
+
+	internal static bool bss() { throw new NotImplementedException(); }
+	internal static bool bst() { throw new NotImplementedException(); }
+	internal static void bsw() { throw new NotImplementedException(); }
+	internal static void btn() { throw new NotImplementedException(); }
+	internal static void bty() { throw new NotImplementedException(); }
+	internal static void bud(object value) { throw new NotImplementedException(); }
+	internal static object bue() { throw new NotImplementedException(); }
+	internal static void buf() { throw new NotImplementedException(); }
+	internal unsafe static void btk(LanguageSupport* c) { throw new NotImplementedException(); }
+	internal unsafe static int _atexit_m(delegate*<void> func) { throw new NotImplementedException(); }
+	internal static void _exit_callback() { throw new NotImplementedException(); }
+	internal static void _app_exit_callback() { throw new NotImplementedException(); }
+
+	internal unsafe static SdkImpl* bgl() { throw new NotImplementedException(); }
+	internal unsafe static PointCloud* bbq(PointCloud* c) { throw new NotImplementedException(); }
+	internal unsafe static void bbs(PointCloud* c) { throw new NotImplementedException(); }
+	internal unsafe static ulong bcs(PointCloud* c) { throw new NotImplementedException(); }
+	internal unsafe static Rec_PointCloud* bht(SdkImpl* c, uint numPoints) { throw new NotImplementedException(); }
+	internal unsafe static Rec_PointCloud* bhv(SdkImpl* c, uint width, uint height) { throw new NotImplementedException(); }
+	internal unsafe static void bhs(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static bool bha(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static uint bgz(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static uint bgy(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static uint bhc(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static uint bhd(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static void bhe(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, float* xyz) { throw new NotImplementedException(); }
+	internal unsafe static void bhe(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, float* xyz) { throw new NotImplementedException(); }
+	internal unsafe static float* bhg(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static Rec_PointFlags* bhh(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static void bhx(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, float* xyz) { throw new NotImplementedException(); }
+	internal unsafe static void bhy(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, float* xyz) { throw new NotImplementedException(); }
+	internal unsafe static void bhz(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, Rec_PointFlags flags) { throw new NotImplementedException(); }
+	internal unsafe static void bhz(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, Rec_PointFlags flags) { throw new NotImplementedException(); }
+	internal unsafe static ulong bif(SdkImpl* c) { throw new NotImplementedException(); }
+	internal unsafe static void bie(SdkImpl* c) { throw new NotImplementedException(); }
+
+	internal unsafe static void bff(ColorLayer* c) { throw new NotImplementedException(); }
+	internal unsafe static Rec_ColorLayer* bia(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName, sbyte* dataType) { throw new NotImplementedException(); }
+	internal unsafe static int bhi(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static Rec_ColorLayer* bhj(SdkImpl* c, Rec_PointCloud* theCloud, int colorLayerIdx) { throw new NotImplementedException(); }
+	internal unsafe static Rec_ColorLayer* bhk(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName) { throw new NotImplementedException(); }
+	internal unsafe static sbyte* bhl(SdkImpl* c, Rec_ColorLayer* theColor) { throw new NotImplementedException(); }
+	internal unsafe static ushort bhn(SdkImpl* c, Rec_ColorLayer* theColor) { throw new NotImplementedException(); }
+	internal unsafe static sbyte* bhm(SdkImpl* c, Rec_ColorLayer* theColor) { throw new NotImplementedException(); }
+	internal unsafe static ushort bho(SdkImpl* c, Rec_ColorLayer* theColor) { throw new NotImplementedException(); }
+	internal unsafe static byte* bhp(SdkImpl* c, Rec_ColorLayer* theColor, uint i) { throw new NotImplementedException(); }
+	internal unsafe static byte* bhp(SdkImpl* c, Rec_ColorLayer* theColor, uint row, uint col) { throw new NotImplementedException(); }
+	internal unsafe static byte* bhr(SdkImpl* c, Rec_ColorLayer* theColor) { throw new NotImplementedException(); }
+	internal unsafe static float* bhq(SdkImpl* c, Rec_ColorLayer* theColor, uint i) { throw new NotImplementedException(); }
+
+	internal unsafe static Rec_PointCloud* bgr(SdkImpl* c, char* fileName) { throw new NotImplementedException(); }
+	internal unsafe static void bib(SdkImpl* c, Rec_PointCloud* theCloud, char* filePath) { throw new NotImplementedException(); }
+	internal unsafe static char* bhb(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static void bic(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static sbyte* bgx(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static TiXmlDocument* bqf(TiXmlDocument* c) { throw new NotImplementedException(); }
+	internal unsafe static void bqi(TiXmlDocument* c, TiXmlDocument* target) { throw new NotImplementedException(); }
+	internal unsafe static TiXmlDeclaration* bpe(TiXmlDeclaration* c) { throw new NotImplementedException(); }
+	internal unsafe static void bqw(TiXmlDeclaration* c, TiXmlDeclaration* target) { throw new NotImplementedException(); }
+	internal unsafe static void bow(TiXmlAttribute* c, _iobuf* cfile, int depth, cw* str) { throw new NotImplementedException(); }
+
+	internal unsafe static void bgv(SdkImpl* c, Rec_PointCloud* theCloud, double* gpm) { throw new NotImplementedException(); }
+	internal unsafe static void bid(SdkImpl* c, Rec_PointCloud* theCloud, double* gpm) { throw new NotImplementedException(); }
+	internal unsafe static void bgw(SdkImpl* c, Rec_PointCloud* theCloud, double* bbmin, double* bbmax) { throw new NotImplementedException(); }
+	internal unsafe static ulong bij(SdkImpl* c, double* renderingOffset, float* points, byte* color, ulong maxPointsVisible) { throw new NotImplementedException(); }
+	internal unsafe static int bik(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static void bil(SdkImpl* c, Rec_PointCloud* theCloud, int idx) { throw new NotImplementedException(); }
+	internal unsafe static bool bim(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
+	internal unsafe static void bin(SdkImpl* c, Rec_PointCloud* theCloud, bool visible) { throw new NotImplementedException(); }
+
+	internal unsafe static void big(SdkImpl* c, Rec_PointCloud* theCloud, Rec_TrimmingOrientation* orientation, int* trimValue) { throw new NotImplementedException(); }
+	internal unsafe static Rec_PointCloud* bih(SdkImpl* c, Rec_PointCloud* inputCloud, Rec_TrimmingOrientation orientation, int trimValue) { throw new NotImplementedException(); }
+}
