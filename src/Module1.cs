@@ -41,7 +41,7 @@ internal partial class Module1
 	/// must be decoded before use.
 	/// </summary>
 	[FixedAddressValueType]
-	internal static unsafe delegate*<void>* __onexitend_app_domain;
+	internal static unsafe void** __onexitend_app_domain;
 
 	[FixedAddressValueType]
 	internal static unsafe void* lockHandle;
@@ -53,7 +53,7 @@ internal partial class Module1
 	internal static ulong __exit_list_size_app_domain;
 
 	[FixedAddressValueType]
-	internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+	internal static unsafe void** __onexitbegin_app_domain;
 
 	[DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -2911,7 +2911,7 @@ internal partial class Module1
 		if (InitializeLock() == flag)
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			amf = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			amf = (void**)EncodePointer(intPtr.ToPointer());
 			amj = amf;
 			amg = 32uL;
 			result = 1;
@@ -2930,7 +2930,7 @@ internal partial class Module1
 		if (InitializeLock() == true)
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			__onexitbegin_app_domain = (void**)EncodePointer(intPtr.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32uL;
 		}

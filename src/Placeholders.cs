@@ -8,30 +8,9 @@ using Rec3Sdk;
 /// </summary>
 internal partial class Module1
 {
-	[FixedAddressValueType] internal static bool alk;
-	[FixedAddressValueType] internal static bool aln;
-	[FixedAddressValueType] internal static bool alq;
-	[FixedAddressValueType] internal static bool ali;
-	[FixedAddressValueType] internal static int all;
-	[FixedAddressValueType] internal static unsafe delegate*<void>* amf;
-	[FixedAddressValueType] internal static unsafe delegate*<void>* amj;
-	[FixedAddressValueType] internal static ulong amg;
-	[FixedAddressValueType] internal static __scrt_native_startup_state __scrt_current_native_startup_state;
-	[FixedAddressValueType] internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
 
-	internal static bool bss() { throw new NotImplementedException(); }
-	internal static bool bst() { throw new NotImplementedException(); }
-	internal static void bsw() { throw new NotImplementedException(); }
-	internal static void btn() { throw new NotImplementedException(); }
+
 	internal static void bty() { throw new NotImplementedException(); }
-	internal static void bud(object value) { throw new NotImplementedException(); }
-	internal static object bue() { throw new NotImplementedException(); }
-	internal static void buf() { throw new NotImplementedException(); }
-	internal unsafe static void btk(LanguageSupport* c) { throw new NotImplementedException(); }
-	internal unsafe static int _atexit_m(delegate*<void> func) { throw new NotImplementedException(); }
-	internal static void _exit_callback() { throw new NotImplementedException(); }
-	internal static void _app_exit_callback() { throw new NotImplementedException(); }
-
 	internal unsafe static SdkImpl* bgl() { throw new NotImplementedException(); }
 	internal unsafe static PointCloud* bbq(PointCloud* c) { throw new NotImplementedException(); }
 	internal unsafe static void bbs(PointCloud* c) { throw new NotImplementedException(); }
