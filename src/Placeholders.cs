@@ -10,29 +10,6 @@ internal partial class Module1
 {
 
 
-	internal static void bty() { throw new NotImplementedException(); }
-	internal unsafe static SdkImpl* bgl() { throw new NotImplementedException(); }
-	internal unsafe static PointCloud* bbq(PointCloud* c) { throw new NotImplementedException(); }
-	internal unsafe static void bbs(PointCloud* c) { throw new NotImplementedException(); }
-	internal unsafe static ulong bcs(PointCloud* c) { throw new NotImplementedException(); }
-	internal unsafe static Rec_PointCloud* bht(SdkImpl* c, uint numPoints) { throw new NotImplementedException(); }
-	internal unsafe static Rec_PointCloud* bhv(SdkImpl* c, uint width, uint height) { throw new NotImplementedException(); }
-	internal unsafe static void bhs(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
-	internal unsafe static bool bha(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
-	internal unsafe static uint bgz(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
-	internal unsafe static uint bgy(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
-	internal unsafe static uint bhc(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
-	internal unsafe static uint bhd(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
-	internal unsafe static void bhe(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, float* xyz) { throw new NotImplementedException(); }
-	internal unsafe static void bhe(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, float* xyz) { throw new NotImplementedException(); }
-	internal unsafe static float* bhg(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
-	internal unsafe static Rec_PointFlags* bhh(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
-	internal unsafe static void bhx(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, float* xyz) { throw new NotImplementedException(); }
-	internal unsafe static void bhy(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, float* xyz) { throw new NotImplementedException(); }
-	internal unsafe static void bhz(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, Rec_PointFlags flags) { throw new NotImplementedException(); }
-	internal unsafe static void bhz(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, Rec_PointFlags flags) { throw new NotImplementedException(); }
-	internal unsafe static ulong bif(SdkImpl* c) { throw new NotImplementedException(); }
-	internal unsafe static void bie(SdkImpl* c) { throw new NotImplementedException(); }
 
 	internal unsafe static void bff(ColorLayer* c) { throw new NotImplementedException(); }
 	internal unsafe static Rec_ColorLayer* bia(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName, sbyte* dataType) { throw new NotImplementedException(); }

@@ -1,0 +1,413 @@
+using System;
+using b;
+using Rec3Sdk;
+
+internal partial class Module1
+{
+	internal unsafe static SdkImpl* sdkImpl;
+
+	internal static readonly object sdkImplLock = new object();
+
+	/// <summary>
+	/// The one shared SdkImpl, made on first use. Its release is put on the exit list then.
+	/// </summary>
+	internal unsafe static SdkImpl* bgl()
+	{
+		lock (sdkImplLock)
+		{
+			if (sdkImpl == null)
+			{
+				SdkImpl* ptr = (SdkImpl*)@new((ulong)sizeof(SdkImpl));
+				*ptr = default(SdkImpl);
+				sdkImpl = ptr;
+				RegisterExitHandler();
+			}
+			return sdkImpl;
+		}
+	}
+
+	/// <summary>
+	/// Releases the shared SdkImpl with every cloud it holds.
+	/// </summary>
+	internal unsafe static void bty()
+	{
+		lock (sdkImplLock)
+		{
+			SdkImpl* ptr = sdkImpl;
+			if (ptr != null)
+			{
+				sdkImpl = null;
+				bie(ptr);
+				Destroy(&ptr->clouds);
+				delete(ptr, (ulong)sizeof(SdkImpl));
+			}
+		}
+	}
+
+	/// <summary>
+	/// Constructs an empty, visible cloud at the identity pose, with no rendering layer and an
+	/// empty sensor name.
+	/// </summary>
+	internal unsafe static PointCloud* bbq(PointCloud* c)
+	{
+		*c = default(PointCloud);
+		for (int i = 0; i < 16; i += 5)
+		{
+			c->globalPose[i] = 1.0;
+		}
+		c->visible = true;
+		c->renderingLayerIdx = -1;
+		sbyte b = 0;
+		c->sensor = CopyString(&b);
+		return c;
+	}
+
+	internal unsafe static void bbs(PointCloud* c)
+	{
+		Destroy(&c->colorLayers);
+		Destroy(&c->flags);
+		Destroy(&c->points);
+		FreeString(c->sensor);
+		if (c->filepath != null)
+		{
+			Deallocate(c->filepath, (ulong)(new string(c->filepath).Length + 1) * 2);
+		}
+	}
+
+	/// <summary>
+	/// The bytes a cloud holds: itself, its points and flags, and its colour layers.
+	/// </summary>
+	internal unsafe static ulong bcs(PointCloud* c)
+	{
+		ulong num = (ulong)sizeof(PointCloud) + (ulong)((byte*)c->points._Myend - (byte*)c->points._Myfirst) + (ulong)((byte*)c->flags._Myend - (byte*)c->flags._Myfirst);
+		for (fg* ptr = c->colorLayers._Myfirst; ptr < c->colorLayers._Mylast; ptr++)
+		{
+			num += (ulong)sizeof(ColorLayer) + (ulong)(ptr->_Myptr->data._Myend - ptr->_Myptr->data._Myfirst);
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// Allocates and constructs a structured cloud of width by height points.
+	/// </summary>
+	internal unsafe static GridPointCloud* CreateGridPointCloud(uint width, uint height)
+	{
+		GridPointCloud* ptr = (GridPointCloud*)@new((ulong)sizeof(GridPointCloud));
+		bbq((PointCloud*)ptr);
+		ptr->cloud.grid = true;
+		ptr->width = width;
+		ptr->height = height;
+		ResizePoints((PointCloud*)ptr, width * height);
+		return ptr;
+	}
+
+	/// <summary>
+	/// Gives a cloud numPoints points, all at the origin and not valid, and a field per point in
+	/// each colour layer.
+	/// </summary>
+	internal unsafe static void ResizePoints(PointCloud* c, uint numPoints)
+	{
+		Resize(&c->points, Allocate(GetAllocator(&c->points), numPoints), numPoints, 12uL);
+		Resize(&c->flags, Allocate(GetAllocator(&c->flags), numPoints), numPoints, 4uL);
+		for (fg* ptr = c->colorLayers._Myfirst; ptr < c->colorLayers._Mylast; ptr++)
+		{
+			ulong num = (ulong)numPoints * ptr->_Myptr->fieldSize;
+			Resize(&ptr->_Myptr->data, Allocate(GetAllocator(&ptr->_Myptr->data), num), num, 1uL);
+		}
+	}
+
+	/// <summary>
+	/// Destroys a cloud of either kind and frees it.
+	/// </summary>
+	internal unsafe static void DeletePointCloud(PointCloud* c)
+	{
+		if (c->grid)
+		{
+			Destroy((GridPointCloud*)c);
+			delete(c, (ulong)sizeof(GridPointCloud));
+		}
+		else
+		{
+			bbs(c);
+			delete(c, (ulong)sizeof(PointCloud));
+		}
+	}
+
+	internal unsafe static Rec_PointCloud* AddOpenCloud(SdkImpl* c, PointCloud* cloud)
+	{
+		ja* clouds = &c->clouds;
+		if (clouds->_Mylast == clouds->_Myend)
+		{
+			ulong num = GrowCapacity(clouds, 8uL);
+			Reallocate(clouds, Allocate(GetAllocator(clouds), num), num, 8uL);
+		}
+		(clouds->_Mylast++)->cloud = cloud;
+		return (Rec_PointCloud*)cloud;
+	}
+
+	/// <summary>
+	/// Clears the error code and finds theCloud among the open clouds. An unknown cloud gives null
+	/// and Rec_InvalidCloud.
+	/// </summary>
+	internal unsafe static PointCloud* FindOpenCloud(SdkImpl* c, Rec_PointCloud* theCloud)
+	{
+		c->errorCode = 0;
+		for (jk* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
+		{
+			if (ptr->cloud == theCloud)
+			{
+				return ptr->cloud;
+			}
+		}
+		c->errorCode = (int)Rec_ErrorCode.Rec_InvalidCloud;
+		return null;
+	}
+
+	/// <summary>
+	/// The grid of a structured cloud, or null with Rec_NotStructured.
+	/// </summary>
+	internal unsafe static GridPointCloud* AsGrid(SdkImpl* c, PointCloud* cloud)
+	{
+		if (cloud != null && !cloud->grid)
+		{
+			c->errorCode = (int)Rec_ErrorCode.Rec_NotStructured;
+		}
+		return (cloud != null && cloud->grid) ? (GridPointCloud*)cloud : null;
+	}
+
+	internal unsafe static uint NumPoints(PointCloud* c)
+	{
+		return (uint)(c->flags._Mylast - c->flags._Myfirst);
+	}
+
+	/// <summary>
+	/// Checks that index addresses a point of cloud; otherwise sets Rec_IndexOutOfRange.
+	/// </summary>
+	internal unsafe static bool IsPointIndex(SdkImpl* c, PointCloud* cloud, uint index)
+	{
+		if (cloud == null)
+		{
+			return false;
+		}
+		if (index >= NumPoints(cloud))
+		{
+			c->errorCode = (int)Rec_ErrorCode.Rec_IndexOutOfRange;
+			return false;
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Turns a row and column of a structured cloud into a point index, row by row. A plain cloud
+	/// gives Rec_NotStructured, a place off the grid Rec_IndexOutOfRange.
+	/// </summary>
+	internal unsafe static bool GridIndex(SdkImpl* c, PointCloud* cloud, uint row, uint col, uint* index)
+	{
+		GridPointCloud* ptr = AsGrid(c, cloud);
+		if (ptr == null)
+		{
+			return false;
+		}
+		if (row >= ptr->height || col >= ptr->width)
+		{
+			c->errorCode = (int)Rec_ErrorCode.Rec_IndexOutOfRange;
+			return false;
+		}
+		*index = row * ptr->width + col;
+		return true;
+	}
+
+	internal unsafe static Rec_PointCloud* bht(SdkImpl* c, uint numPoints)
+	{
+		c->errorCode = 0;
+		PointCloud* ptr = CreatePointCloud();
+		ResizePoints(ptr, numPoints);
+		return AddOpenCloud(c, ptr);
+	}
+
+	internal unsafe static Rec_PointCloud* bhv(SdkImpl* c, uint width, uint height)
+	{
+		c->errorCode = 0;
+		return AddOpenCloud(c, (PointCloud*)CreateGridPointCloud(width, height));
+	}
+
+	internal unsafe static void bhs(SdkImpl* c, Rec_PointCloud* theCloud)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (ptr != null)
+		{
+			jk* ptr2 = c->clouds._Myfirst;
+			while (ptr2->cloud != ptr)
+			{
+				ptr2++;
+			}
+			*ptr2 = *(--c->clouds._Mylast);
+			DeletePointCloud(ptr);
+		}
+	}
+
+	internal unsafe static bool bha(SdkImpl* c, Rec_PointCloud* theCloud)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (ptr == null)
+		{
+			return false;
+		}
+		return ptr->grid ? IsStructured((GridPointCloud*)ptr) : IsStructured(ptr);
+	}
+
+	internal unsafe static uint bgz(SdkImpl* c, Rec_PointCloud* theCloud)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		return (ptr == null) ? 0u : NumPoints(ptr);
+	}
+
+	internal unsafe static uint bgy(SdkImpl* c, Rec_PointCloud* theCloud)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		uint num = 0u;
+		if (ptr != null)
+		{
+			for (Rec_PointFlags* ptr2 = ptr->flags._Myfirst; ptr2 < ptr->flags._Mylast; ptr2++)
+			{
+				if ((*ptr2 & Rec_PointFlags.Rec_PointValid) != 0)
+				{
+					num++;
+				}
+			}
+		}
+		return num;
+	}
+
+	internal unsafe static uint bhc(SdkImpl* c, Rec_PointCloud* theCloud)
+	{
+		GridPointCloud* ptr = AsGrid(c, FindOpenCloud(c, theCloud));
+		return (ptr == null) ? 0u : ptr->width;
+	}
+
+	internal unsafe static uint bhd(SdkImpl* c, Rec_PointCloud* theCloud)
+	{
+		GridPointCloud* ptr = AsGrid(c, FindOpenCloud(c, theCloud));
+		return (ptr == null) ? 0u : ptr->height;
+	}
+
+	internal unsafe static void bhe(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, float* xyz)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (IsPointIndex(c, ptr, pointIdx))
+		{
+			*(ew*)xyz = ptr->points._Myfirst[pointIdx];
+		}
+	}
+
+	internal unsafe static void bhe(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, float* xyz)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		uint num;
+		if (GridIndex(c, ptr, row, col, &num))
+		{
+			*(ew*)xyz = ptr->points._Myfirst[num];
+		}
+	}
+
+	internal unsafe static float* bhg(SdkImpl* c, Rec_PointCloud* theCloud)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		return (ptr == null) ? null : (float*)ptr->points._Myfirst;
+	}
+
+	internal unsafe static Rec_PointFlags* bhh(SdkImpl* c, Rec_PointCloud* theCloud)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		return (ptr == null) ? null : ptr->flags._Myfirst;
+	}
+
+	internal unsafe static void bhx(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, float* xyz)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (IsPointIndex(c, ptr, pointIdx))
+		{
+			ptr->points._Myfirst[pointIdx] = *(ew*)xyz;
+		}
+	}
+
+	internal unsafe static void bhy(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, float* xyz)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		uint num;
+		if (GridIndex(c, ptr, row, col, &num))
+		{
+			ptr->points._Myfirst[num] = *(ew*)xyz;
+		}
+	}
+
+	internal unsafe static void bhz(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, Rec_PointFlags flags)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (IsPointIndex(c, ptr, pointIdx))
+		{
+			ptr->flags._Myfirst[pointIdx] = flags;
+		}
+	}
+
+	internal unsafe static void bhz(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, Rec_PointFlags flags)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		uint num;
+		if (GridIndex(c, ptr, row, col, &num))
+		{
+			ptr->flags._Myfirst[num] = flags;
+		}
+	}
+
+	/// <summary>
+	/// The bytes held by the open clouds.
+	/// </summary>
+	internal unsafe static ulong bif(SdkImpl* c)
+	{
+		ulong num = 0uL;
+		for (jk* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
+		{
+			num += ptr->cloud->grid ? GetSizeInBytes((GridPointCloud*)ptr->cloud) : bcs(ptr->cloud);
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// Closes every open cloud.
+	/// </summary>
+	internal unsafe static void bie(SdkImpl* c)
+	{
+		while (c->clouds._Mylast > c->clouds._Myfirst)
+		{
+			DeletePointCloud((--c->clouds._Mylast)->cloud);
+		}
+		c->errorCode = 0;
+	}
+
+	internal unsafe static sbyte* CopyString(sbyte* s)
+	{
+		ulong num = (ulong)StringLength(s) + 1;
+		sbyte* ptr = (sbyte*)Allocate((cc*)null, num);
+		Buffer.MemoryCopy(s, ptr, num, num);
+		return ptr;
+	}
+
+	internal unsafe static void FreeString(sbyte* s)
+	{
+		if (s != null)
+		{
+			Deallocate(s, (ulong)StringLength(s) + 1);
+		}
+	}
+
+	internal unsafe static int StringLength(sbyte* s)
+	{
+		int i = 0;
+		while (s[i] != 0)
+		{
+			i++;
+		}
+		return i;
+	}
+}
