@@ -11,19 +11,6 @@ internal partial class Module1
 
 
 
-	internal unsafe static void bff(ColorLayer* c) { throw new NotImplementedException(); }
-	internal unsafe static Rec_ColorLayer* bia(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName, sbyte* dataType) { throw new NotImplementedException(); }
-	internal unsafe static int bhi(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
-	internal unsafe static Rec_ColorLayer* bhj(SdkImpl* c, Rec_PointCloud* theCloud, int colorLayerIdx) { throw new NotImplementedException(); }
-	internal unsafe static Rec_ColorLayer* bhk(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName) { throw new NotImplementedException(); }
-	internal unsafe static sbyte* bhl(SdkImpl* c, Rec_ColorLayer* theColor) { throw new NotImplementedException(); }
-	internal unsafe static ushort bhn(SdkImpl* c, Rec_ColorLayer* theColor) { throw new NotImplementedException(); }
-	internal unsafe static sbyte* bhm(SdkImpl* c, Rec_ColorLayer* theColor) { throw new NotImplementedException(); }
-	internal unsafe static ushort bho(SdkImpl* c, Rec_ColorLayer* theColor) { throw new NotImplementedException(); }
-	internal unsafe static byte* bhp(SdkImpl* c, Rec_ColorLayer* theColor, uint i) { throw new NotImplementedException(); }
-	internal unsafe static byte* bhp(SdkImpl* c, Rec_ColorLayer* theColor, uint row, uint col) { throw new NotImplementedException(); }
-	internal unsafe static byte* bhr(SdkImpl* c, Rec_ColorLayer* theColor) { throw new NotImplementedException(); }
-	internal unsafe static float* bhq(SdkImpl* c, Rec_ColorLayer* theColor, uint i) { throw new NotImplementedException(); }
 
 	internal unsafe static Rec_PointCloud* bgr(SdkImpl* c, char* fileName) { throw new NotImplementedException(); }
 	internal unsafe static void bib(SdkImpl* c, Rec_PointCloud* theCloud, char* filePath) { throw new NotImplementedException(); }

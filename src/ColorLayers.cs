@@ -1,0 +1,191 @@
+using b;
+using Rec3Sdk;
+
+internal partial class Module1
+{
+	internal unsafe static void bff(ColorLayer* c)
+	{
+		FreeString(c->name);
+		FreeString(c->dataType);
+		Destroy(&c->data);
+	}
+
+	/// <summary>
+	/// Adds a layer of one dataType field per point. Every character of dataType must be a type
+	/// code that GetTypeCodeSize knows; otherwise the answer is null with Rec_InvalidDataType.
+	/// </summary>
+	internal unsafe static Rec_ColorLayer* bia(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName, sbyte* dataType)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (ptr == null)
+		{
+			return null;
+		}
+		int num = 0;
+		int i;
+		for (i = 0; dataType[i] != 0; i++)
+		{
+			int typeCodeSize = GetTypeCodeSize(dataType + i);
+			if (typeCodeSize < 0)
+			{
+				break;
+			}
+			num += typeCodeSize;
+		}
+		if (i == 0 || dataType[i] != 0)
+		{
+			c->errorCode = (int)Rec_ErrorCode.Rec_InvalidDataType;
+			return null;
+		}
+		ColorLayer* ptr2 = (ColorLayer*)@new((ulong)sizeof(ColorLayer));
+		*ptr2 = default(ColorLayer);
+		ptr2->cloud = ptr;
+		ptr2->name = CopyString(colorName);
+		ptr2->dataType = CopyString(dataType);
+		ptr2->numFields = (ushort)i;
+		ptr2->fieldSize = (ushort)num;
+		ulong num2 = (ulong)NumPoints(ptr) * (ulong)num;
+		Resize(&ptr2->data, Allocate(GetAllocator(&ptr2->data), num2), num2, 1uL);
+		ff* colorLayers = &ptr->colorLayers;
+		if (colorLayers->_Mylast == colorLayers->_Myend)
+		{
+			ulong num3 = GrowCapacity(colorLayers, 8uL);
+			Reallocate(colorLayers, Allocate((hg*)colorLayers, num3), num3, 8uL);
+		}
+		(colorLayers->_Mylast++)->_Myptr = ptr2;
+		return (Rec_ColorLayer*)ptr2;
+	}
+
+	/// <summary>
+	/// Clears the error code and finds theColor among the layers of the open clouds. An unknown
+	/// layer gives null and Rec_InvalidColorLayer.
+	/// </summary>
+	internal unsafe static ColorLayer* FindColorLayer(SdkImpl* c, Rec_ColorLayer* theColor)
+	{
+		c->errorCode = 0;
+		for (jk* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
+		{
+			for (fg* ptr2 = ptr->cloud->colorLayers._Myfirst; ptr2 < ptr->cloud->colorLayers._Mylast; ptr2++)
+			{
+				if (ptr2->_Myptr == theColor)
+				{
+					return ptr2->_Myptr;
+				}
+			}
+		}
+		c->errorCode = (int)Rec_ErrorCode.Rec_InvalidColorLayer;
+		return null;
+	}
+
+	internal unsafe static int bhi(SdkImpl* c, Rec_PointCloud* theCloud)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		return (ptr == null) ? 0 : (int)(ptr->colorLayers._Mylast - ptr->colorLayers._Myfirst);
+	}
+
+	internal unsafe static Rec_ColorLayer* bhj(SdkImpl* c, Rec_PointCloud* theCloud, int colorLayerIdx)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (ptr == null)
+		{
+			return null;
+		}
+		if (colorLayerIdx < 0 || colorLayerIdx >= bhi(c, theCloud))
+		{
+			c->errorCode = (int)Rec_ErrorCode.Rec_IndexOutOfRange;
+			return null;
+		}
+		return (Rec_ColorLayer*)ptr->colorLayers._Myfirst[colorLayerIdx]._Myptr;
+	}
+
+	internal unsafe static Rec_ColorLayer* bhk(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (ptr == null)
+		{
+			return null;
+		}
+		for (fg* ptr2 = ptr->colorLayers._Myfirst; ptr2 < ptr->colorLayers._Mylast; ptr2++)
+		{
+			if (new string(ptr2->_Myptr->name) == new string(colorName))
+			{
+				return (Rec_ColorLayer*)ptr2->_Myptr;
+			}
+		}
+		c->errorCode = (int)Rec_ErrorCode.Rec_ColorLayerNotFound;
+		return null;
+	}
+
+	internal unsafe static sbyte* bhl(SdkImpl* c, Rec_ColorLayer* theColor)
+	{
+		ColorLayer* ptr = FindColorLayer(c, theColor);
+		return (ptr == null) ? null : ptr->name;
+	}
+
+	internal unsafe static ushort bhn(SdkImpl* c, Rec_ColorLayer* theColor)
+	{
+		ColorLayer* ptr = FindColorLayer(c, theColor);
+		return (ptr == null) ? (ushort)0 : ptr->numFields;
+	}
+
+	internal unsafe static sbyte* bhm(SdkImpl* c, Rec_ColorLayer* theColor)
+	{
+		ColorLayer* ptr = FindColorLayer(c, theColor);
+		return (ptr == null) ? null : ptr->dataType;
+	}
+
+	internal unsafe static ushort bho(SdkImpl* c, Rec_ColorLayer* theColor)
+	{
+		ColorLayer* ptr = FindColorLayer(c, theColor);
+		return (ptr == null) ? (ushort)0 : ptr->fieldSize;
+	}
+
+	internal unsafe static byte* bhp(SdkImpl* c, Rec_ColorLayer* theColor, uint i)
+	{
+		ColorLayer* ptr = FindColorLayer(c, theColor);
+		if (ptr == null || !IsPointIndex(c, ptr->cloud, i))
+		{
+			return null;
+		}
+		return ptr->data._Myfirst + (ulong)i * ptr->fieldSize;
+	}
+
+	internal unsafe static byte* bhp(SdkImpl* c, Rec_ColorLayer* theColor, uint row, uint col)
+	{
+		ColorLayer* ptr = FindColorLayer(c, theColor);
+		uint num;
+		if (ptr == null || !GridIndex(c, ptr->cloud, row, col, &num))
+		{
+			return null;
+		}
+		return ptr->data._Myfirst + (ulong)num * ptr->fieldSize;
+	}
+
+	internal unsafe static byte* bhr(SdkImpl* c, Rec_ColorLayer* theColor)
+	{
+		ColorLayer* ptr = FindColorLayer(c, theColor);
+		return (ptr == null) ? null : ptr->data._Myfirst;
+	}
+
+	/// <summary>
+	/// Point i's field as floats. Only a layer whose every type code is a float ('F' or 'f') has
+	/// one; any other gives null and Rec_InvalidDataType.
+	/// </summary>
+	internal unsafe static float* bhq(SdkImpl* c, Rec_ColorLayer* theColor, uint i)
+	{
+		ColorLayer* ptr = FindColorLayer(c, theColor);
+		if (ptr == null)
+		{
+			return null;
+		}
+		for (sbyte* ptr2 = ptr->dataType; *ptr2 != 0; ptr2++)
+		{
+			if ((*ptr2 | 0x20) != 'f')
+			{
+				c->errorCode = (int)Rec_ErrorCode.Rec_InvalidDataType;
+				return null;
+			}
+		}
+		return (float*)bhp(c, theColor, i);
+	}
+}
