@@ -23,14 +23,6 @@ internal partial class Module1
 	internal unsafe static void bqw(TiXmlDeclaration* c, TiXmlDeclaration* target) { throw new NotImplementedException(); }
 	internal unsafe static void bow(TiXmlAttribute* c, _iobuf* cfile, int depth, cw* str) { throw new NotImplementedException(); }
 
-	internal unsafe static void bgv(SdkImpl* c, Rec_PointCloud* theCloud, double* gpm) { throw new NotImplementedException(); }
-	internal unsafe static void bid(SdkImpl* c, Rec_PointCloud* theCloud, double* gpm) { throw new NotImplementedException(); }
-	internal unsafe static void bgw(SdkImpl* c, Rec_PointCloud* theCloud, double* bbmin, double* bbmax) { throw new NotImplementedException(); }
-	internal unsafe static ulong bij(SdkImpl* c, double* renderingOffset, float* points, byte* color, ulong maxPointsVisible) { throw new NotImplementedException(); }
-	internal unsafe static int bik(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
-	internal unsafe static void bil(SdkImpl* c, Rec_PointCloud* theCloud, int idx) { throw new NotImplementedException(); }
-	internal unsafe static bool bim(SdkImpl* c, Rec_PointCloud* theCloud) { throw new NotImplementedException(); }
-	internal unsafe static void bin(SdkImpl* c, Rec_PointCloud* theCloud, bool visible) { throw new NotImplementedException(); }
 
 	internal unsafe static void big(SdkImpl* c, Rec_PointCloud* theCloud, Rec_TrimmingOrientation* orientation, int* trimValue) { throw new NotImplementedException(); }
 	internal unsafe static Rec_PointCloud* bih(SdkImpl* c, Rec_PointCloud* inputCloud, Rec_TrimmingOrientation orientation, int trimValue) { throw new NotImplementedException(); }

@@ -265,15 +265,17 @@ internal partial class Module1
 	internal unsafe static uint bgy(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		return (ptr == null) ? 0u : NumValidPoints(ptr);
+	}
+
+	internal unsafe static uint NumValidPoints(PointCloud* c)
+	{
 		uint num = 0u;
-		if (ptr != null)
+		for (Rec_PointFlags* ptr = c->flags._Myfirst; ptr < c->flags._Mylast; ptr++)
 		{
-			for (Rec_PointFlags* ptr2 = ptr->flags._Myfirst; ptr2 < ptr->flags._Mylast; ptr2++)
+			if ((*ptr & Rec_PointFlags.Rec_PointValid) != 0)
 			{
-				if ((*ptr2 & Rec_PointFlags.Rec_PointValid) != 0)
-				{
-					num++;
-				}
+				num++;
 			}
 		}
 		return num;

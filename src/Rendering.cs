@@ -1,0 +1,189 @@
+using System;
+using b;
+using Rec3Sdk;
+
+internal partial class Module1
+{
+	internal unsafe static void bgv(SdkImpl* c, Rec_PointCloud* theCloud, double* gpm)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (ptr != null)
+		{
+			Buffer.MemoryCopy(ptr->globalPose, gpm, 128L, 128L);
+		}
+	}
+
+	internal unsafe static void bid(SdkImpl* c, Rec_PointCloud* theCloud, double* gpm)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (ptr != null)
+		{
+			Buffer.MemoryCopy(gpm, ptr->globalPose, 128L, 128L);
+		}
+	}
+
+	/// <summary>
+	/// Point i of cloud in world coordinates: the pose is a row-major 4x4 matrix applied to
+	/// (x, y, z, 1), its translation in elements 3, 7 and 11.
+	/// </summary>
+	internal unsafe static void GetWorldPoint(PointCloud* c, ulong i, double* world)
+	{
+		float* xyz = c->points._Myfirst[i].xyz;
+		for (int j = 0; j < 3; j++)
+		{
+			double* ptr = c->globalPose + j * 4;
+			world[j] = *ptr * xyz[0] + ptr[1] * xyz[1] + ptr[2] * xyz[2] + ptr[3];
+		}
+	}
+
+	/// <summary>
+	/// The corners of the box around the cloud's valid points in world coordinates. With no valid
+	/// point the box stays empty: bbmin at +infinity, bbmax at -infinity.
+	/// </summary>
+	internal unsafe static void bgw(SdkImpl* c, Rec_PointCloud* theCloud, double* bbmin, double* bbmax)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (ptr == null)
+		{
+			return;
+		}
+		double* ptr2 = stackalloc double[3];
+		for (int i = 0; i < 3; i++)
+		{
+			bbmin[i] = double.PositiveInfinity;
+			bbmax[i] = double.NegativeInfinity;
+		}
+		for (uint num = 0u; num < NumPoints(ptr); num++)
+		{
+			if ((ptr->flags._Myfirst[num] & Rec_PointFlags.Rec_PointValid) != 0)
+			{
+				GetWorldPoint(ptr, num, ptr2);
+				for (int j = 0; j < 3; j++)
+				{
+					bbmin[j] = Math.Min(bbmin[j], ptr2[j]);
+					bbmax[j] = Math.Max(bbmax[j], ptr2[j]);
+				}
+			}
+		}
+	}
+
+	internal unsafe static int bik(SdkImpl* c, Rec_PointCloud* theCloud)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		return (ptr == null) ? (-1) : ptr->renderingLayerIdx;
+	}
+
+	/// <summary>
+	/// Sets the colour layer that gives the rendered colours; -1 for none. Any other index that
+	/// names no layer gives Rec_IndexOutOfRange.
+	/// </summary>
+	internal unsafe static void bil(SdkImpl* c, Rec_PointCloud* theCloud, int idx)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (ptr != null)
+		{
+			if (idx < -1 || idx >= ptr->colorLayers._Mylast - ptr->colorLayers._Myfirst)
+			{
+				c->errorCode = (int)Rec_ErrorCode.Rec_IndexOutOfRange;
+			}
+			else
+			{
+				ptr->renderingLayerIdx = idx;
+			}
+		}
+	}
+
+	internal unsafe static bool bim(SdkImpl* c, Rec_PointCloud* theCloud)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		return ptr != null && ptr->visible;
+	}
+
+	internal unsafe static void bin(SdkImpl* c, Rec_PointCloud* theCloud, bool visible)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		if (ptr != null)
+		{
+			ptr->visible = visible;
+		}
+	}
+
+	internal unsafe static SmartSubsampler* ConstructSmartSubsampler(SmartSubsampler* c, ulong total, ulong maxPoints)
+	{
+		*c = default(SmartSubsampler);
+		c->total = total;
+		c->maxPoints = maxPoints;
+		return c;
+	}
+
+	/// <summary>
+	/// Whether to keep the next point offered: the k-th of total is kept when the share of
+	/// maxPoints reached by k + 1 points passes the number kept so far.
+	/// </summary>
+	internal unsafe static bool KeepNext(SmartSubsampler* c)
+	{
+		c->offered++;
+		if (c->offered * c->maxPoints / c->total > c->kept)
+		{
+			c->kept++;
+			return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Writes the valid points of the open, visible clouds in world coordinates less
+	/// renderingOffset, as xyz floats, with an RGB triple each: the first three bytes of the
+	/// cloud's rendering layer when its fields are at least three one-byte codes, white otherwise.
+	/// At most maxPointsVisible points, thinned evenly over all the clouds. Returns the number
+	/// written.
+	/// </summary>
+	internal unsafe static ulong bij(SdkImpl* c, double* renderingOffset, float* points, byte* color, ulong maxPointsVisible)
+	{
+		c->errorCode = 0;
+		ulong num = 0uL;
+		for (jk* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
+		{
+			num += ptr->cloud->visible ? NumValidPoints(ptr->cloud) : 0u;
+		}
+		SmartSubsampler smartSubsampler;
+		ConstructSmartSubsampler(&smartSubsampler, num, maxPointsVisible);
+		double* ptr2 = stackalloc double[3];
+		ulong num2 = 0uL;
+		for (jk* ptr3 = c->clouds._Myfirst; ptr3 < c->clouds._Mylast; ptr3++)
+		{
+			PointCloud* cloud = ptr3->cloud;
+			if (!cloud->visible)
+			{
+				continue;
+			}
+			ColorLayer* ptr4 = (cloud->renderingLayerIdx >= 0) ? cloud->colorLayers._Myfirst[cloud->renderingLayerIdx]._Myptr : null;
+			if (ptr4 != null && (ptr4->numFields < 3 || ptr4->fieldSize != ptr4->numFields))
+			{
+				ptr4 = null;
+			}
+			for (uint num3 = 0u; num3 < NumPoints(cloud); num3++)
+			{
+				if ((cloud->flags._Myfirst[num3] & Rec_PointFlags.Rec_PointValid) == 0 || !KeepNext(&smartSubsampler))
+				{
+					continue;
+				}
+				GetWorldPoint(cloud, num3, ptr2);
+				RGBcolor* ptr5 = (RGBcolor*)(color + num2 * 3);
+				for (int i = 0; i < 3; i++)
+				{
+					points[num2 * 3 + (ulong)i] = (float)(ptr2[i] - renderingOffset[i]);
+				}
+				*ptr5 = (ptr4 != null) ? (*(RGBcolor*)(ptr4->data._Myfirst + (ulong)num3 * ptr4->fieldSize)) : new RGBcolor
+				{
+					r = byte.MaxValue,
+					g = byte.MaxValue,
+					b = byte.MaxValue
+				};
+				num2++;
+			}
+		}
+		Destroy(&smartSubsampler);
+		return num2;
+	}
+}
