@@ -10,17 +10,18 @@ internal partial class Module1
 		Destroy(&c->data);
 	}
 
+	internal unsafe static Rec_ColorLayer* bia(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName, sbyte* dataType)
+	{
+		PointCloud* ptr = FindOpenCloud(c, theCloud);
+		return (ptr == null) ? null : (Rec_ColorLayer*)AddColorLayer(c, ptr, colorName, dataType);
+	}
+
 	/// <summary>
 	/// Adds a layer of one dataType field per point. Every character of dataType must be a type
 	/// code that GetTypeCodeSize knows; otherwise the answer is null with Rec_InvalidDataType.
 	/// </summary>
-	internal unsafe static Rec_ColorLayer* bia(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName, sbyte* dataType)
+	internal unsafe static ColorLayer* AddColorLayer(SdkImpl* c, PointCloud* cloud, sbyte* colorName, sbyte* dataType)
 	{
-		PointCloud* ptr = FindOpenCloud(c, theCloud);
-		if (ptr == null)
-		{
-			return null;
-		}
 		int num = 0;
 		int i;
 		for (i = 0; dataType[i] != 0; i++)
@@ -37,23 +38,23 @@ internal partial class Module1
 			c->errorCode = (int)Rec_ErrorCode.Rec_InvalidDataType;
 			return null;
 		}
-		ColorLayer* ptr2 = (ColorLayer*)@new((ulong)sizeof(ColorLayer));
-		*ptr2 = default(ColorLayer);
-		ptr2->cloud = ptr;
-		ptr2->name = CopyString(colorName);
-		ptr2->dataType = CopyString(dataType);
-		ptr2->numFields = (ushort)i;
-		ptr2->fieldSize = (ushort)num;
-		ulong num2 = (ulong)NumPoints(ptr) * (ulong)num;
-		Resize(&ptr2->data, Allocate(GetAllocator(&ptr2->data), num2), num2, 1uL);
-		ff* colorLayers = &ptr->colorLayers;
+		ColorLayer* ptr = (ColorLayer*)@new((ulong)sizeof(ColorLayer));
+		*ptr = default(ColorLayer);
+		ptr->cloud = cloud;
+		ptr->name = CopyString(colorName);
+		ptr->dataType = CopyString(dataType);
+		ptr->numFields = (ushort)i;
+		ptr->fieldSize = (ushort)num;
+		ulong num2 = (ulong)NumPoints(cloud) * (ulong)num;
+		Resize(&ptr->data, Allocate(GetAllocator(&ptr->data), num2), num2, 1uL);
+		ff* colorLayers = &cloud->colorLayers;
 		if (colorLayers->_Mylast == colorLayers->_Myend)
 		{
 			ulong num3 = GrowCapacity(colorLayers, 8uL);
 			Reallocate(colorLayers, Allocate((hg*)colorLayers, num3), num3, 8uL);
 		}
-		(colorLayers->_Mylast++)->_Myptr = ptr2;
-		return (Rec_ColorLayer*)ptr2;
+		(colorLayers->_Mylast++)->_Myptr = ptr;
+		return ptr;
 	}
 
 	/// <summary>
