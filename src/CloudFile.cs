@@ -27,10 +27,7 @@ internal partial class Module1
 
 	internal unsafe static void SetFilepath(PointCloud* c, char* filePath)
 	{
-		if (c->filepath != null)
-		{
-			Deallocate(c->filepath, (ulong)(new string(c->filepath).Length + 1) * 2);
-		}
+		FreeWideString(c->filepath);
 		ulong num = (ulong)new string(filePath).Length + 1;
 		c->filepath = Allocate((cy*)null, num);
 		Buffer.MemoryCopy(filePath, c->filepath, num * 2, num * 2);

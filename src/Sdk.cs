@@ -68,10 +68,7 @@ internal partial class Module1
 		Destroy(&c->flags);
 		Destroy(&c->points);
 		FreeString(c->sensor);
-		if (c->filepath != null)
-		{
-			Deallocate(c->filepath, (ulong)(new string(c->filepath).Length + 1) * 2);
-		}
+		FreeWideString(c->filepath);
 	}
 
 	/// <summary>
@@ -400,6 +397,14 @@ internal partial class Module1
 		if (s != null)
 		{
 			Deallocate(s, (ulong)StringLength(s) + 1);
+		}
+	}
+
+	internal unsafe static void FreeWideString(char* s)
+	{
+		if (s != null)
+		{
+			Deallocate(s, (ulong)(new string(s).Length + 1) * 2);
 		}
 	}
 
