@@ -91,7 +91,7 @@ internal partial class Module1
 		{
 			return null;
 		}
-		if (colorLayerIdx < 0 || colorLayerIdx >= bhi(c, theCloud))
+		if (colorLayerIdx < 0 || colorLayerIdx >= ptr->colorLayers._Mylast - ptr->colorLayers._Myfirst)
 		{
 			c->errorCode = (int)Rec_ErrorCode.Rec_IndexOutOfRange;
 			return null;
