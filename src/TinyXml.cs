@@ -34,11 +34,6 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* Parse(TiXmlDocument* p0, sbyte* p1, void* p2, int p3);
 
-	[DllImport("tinyxml", EntryPoint = "_ZN16TiXmlDeclarationC1Ev", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void TiXmlDeclarationConstruct(TiXmlDeclaration* p0);
-
 	[DllImport("tinyxml", EntryPoint = "_ZN16TiXmlDeclarationC1EPKcS1_S1_", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -100,7 +95,7 @@ internal partial class Module1
 
 	internal unsafe static TiXmlDeclaration* bpe(TiXmlDeclaration* c)
 	{
-		TiXmlDeclarationConstruct(c);
+		TiXmlDeclarationConstruct(c, "", "", "");
 		return c;
 	}
 
