@@ -27,10 +27,11 @@ internal partial class Module1
 
 	internal unsafe static void SetFilepath(PointCloud* c, char* filePath)
 	{
-		FreeWideString(c->filepath);
+		char* ptr = c->filepath;
 		ulong num = (ulong)new string(filePath).Length + 1;
 		c->filepath = Allocate((cy*)null, num);
 		Buffer.MemoryCopy(filePath, c->filepath, num * 2, num * 2);
+		FreeWideString(ptr);
 	}
 
 	internal unsafe static char* bhb(SdkImpl* c, Rec_PointCloud* theCloud)

@@ -36,6 +36,8 @@ public unsafe class CloudFileTests
 		Rec_PointCloud* opened = Reopen(cloud, path);
 		Assert.True(opened != null);
 		Assert.Equal(path, new string(Rec_PointCloud_getFilepath(opened)));
+		Assert.Equal(Rec_ErrorCode.Rec_NoError, Rec_PointCloud_setFilepath(opened, Rec_PointCloud_getFilepath(opened)));
+		Assert.Equal(path, new string(Rec_PointCloud_getFilepath(opened)));
 		Assert.Equal("", new string(Rec_PointCloud_getSensorUsed(opened)));
 		Assert.Equal(structured, Rec_PointCloud_isStructured(opened));
 		Assert.Equal(structured ? 3u : 0u, Rec_PointCloud_getWidth(opened));
