@@ -97,7 +97,7 @@ internal partial class Module1
 		string[] array = new string[16];
 		for (int i = 0; i < 16; i++)
 		{
-			array[i] = ptr->globalPose[i].ToString("R", CultureInfo.InvariantCulture);
+			array[i] = ptr->globalPose[i].ToString("G17", CultureInfo.InvariantCulture);
 		}
 		SetAttribute(ptr4, "pose", string.Join(" ", array));
 		if (ptr->grid)

@@ -30,6 +30,7 @@ public unsafe class CloudFileTests
 		double* pose = stackalloc double[16];
 		Rec_PointCloud_getGlobalPoseMatrix(cloud, pose);
 		pose[3] = 1.0 / 3.0;
+		pose[7] = 0.84551240822557006;
 		Rec_PointCloud_setGlobalPoseMatrix(cloud, pose);
 
 		string path = Path.Combine(Path.GetTempPath(), "rec3 cloud é.bin");
@@ -51,6 +52,7 @@ public unsafe class CloudFileTests
 		double* read = stackalloc double[16];
 		Rec_PointCloud_getGlobalPoseMatrix(opened, read);
 		Assert.Equal(1.0 / 3.0, read[3]);
+		Assert.Equal(0.84551240822557006, read[7]);
 		Assert.Equal(1.0, read[15]);
 		Rec_releaseAllSDKresources();
 		File.Delete(path);
