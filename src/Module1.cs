@@ -2322,7 +2322,7 @@ internal partial class Module1
 
 	internal unsafe static void Print(TiXmlAttribute* c, _iobuf* cfile, int depth)
 	{
-		bow(c, cfile, depth, null);
+		Print(c, cfile, depth, null);
 	}
 
 	internal unsafe static TiXmlElement* ToElement(TiXmlElement* c)
@@ -2356,7 +2356,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Allocates a 192-byte document, constructs it with bqf, and copies this one into it with bqi.
+	/// Allocates a 192-byte document, constructs it with ConstructTiXmlDocument, and copies this one into it with CopyTo.
 	/// If construction throws, the raw block is freed. If allocation gives null, the method returns
 	/// null.
 	/// </summary>
@@ -2369,7 +2369,7 @@ internal partial class Module1
 		{
 			if (ptr != null)
 			{
-				ptr2 = bqf(ptr);
+				ptr2 = ConstructTiXmlDocument(ptr);
 			}
 			else
 			{
@@ -2388,12 +2388,12 @@ internal partial class Module1
 		{
 			return null;
 		}
-		bqi(c, ptr2);
+		CopyTo(c, ptr2);
 		return (TiXmlNode*)ptr2;
 	}
 
 	/// <summary>
-	/// Same clone pattern for a 200-byte declaration, copied by bqw.
+	/// Same clone pattern for a 200-byte declaration, copied by CopyTo.
 	/// </summary>
 	internal unsafe static TiXmlNode* Clone(TiXmlDeclaration* c)
 	{
@@ -2404,7 +2404,7 @@ internal partial class Module1
 		{
 			if (ptr != null)
 			{
-				ptr2 = bpe(ptr);
+				ptr2 = ConstructTiXmlDeclaration(ptr);
 			}
 			else
 			{
@@ -2423,7 +2423,7 @@ internal partial class Module1
 		{
 			return null;
 		}
-		bqw(c, ptr2);
+		CopyTo(c, ptr2);
 		return (TiXmlNode*)ptr2;
 	}
 

@@ -22,7 +22,7 @@ internal partial class Module1
 	[DllImport("tinyxml", EntryPoint = "_ZNK13TiXmlDocument6CopyToEPS_", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void bqi(TiXmlDocument* p0, TiXmlDocument* p1);
+	internal unsafe static extern void CopyTo(TiXmlDocument* p0, TiXmlDocument* p1);
 
 	[DllImport("tinyxml", EntryPoint = "_ZNK13TiXmlDocument5PrintEP8_IO_FILEi", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -42,12 +42,12 @@ internal partial class Module1
 	[DllImport("tinyxml", EntryPoint = "_ZNK16TiXmlDeclaration6CopyToEPS_", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void bqw(TiXmlDeclaration* p0, TiXmlDeclaration* p1);
+	internal unsafe static extern void CopyTo(TiXmlDeclaration* p0, TiXmlDeclaration* p1);
 
 	[DllImport("tinyxml", EntryPoint = "_ZNK14TiXmlAttribute5PrintEP8_IO_FILEiPNSt7__cxx1112basic_stringIcSt11char_traitsIcESaIcEEE", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void bow(TiXmlAttribute* p0, _iobuf* p1, int p2, cw* p3);
+	internal unsafe static extern void Print(TiXmlAttribute* p0, _iobuf* p1, int p2, cw* p3);
 
 	[DllImport("tinyxml", EntryPoint = "_ZN12TiXmlElementC1EPKc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -87,13 +87,13 @@ internal partial class Module1
 	/// <summary>
 	/// Constructs a document in c and gives the pointer back, as Clone needs.
 	/// </summary>
-	internal unsafe static TiXmlDocument* bqf(TiXmlDocument* c)
+	internal unsafe static TiXmlDocument* ConstructTiXmlDocument(TiXmlDocument* c)
 	{
 		TiXmlDocumentConstruct(c);
 		return c;
 	}
 
-	internal unsafe static TiXmlDeclaration* bpe(TiXmlDeclaration* c)
+	internal unsafe static TiXmlDeclaration* ConstructTiXmlDeclaration(TiXmlDeclaration* c)
 	{
 		TiXmlDeclarationConstruct(c, "", "", "");
 		return c;
