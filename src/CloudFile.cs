@@ -16,7 +16,7 @@ internal partial class Module1
 	/// </summary>
 	internal const int _SH_DENYNO = 0x40;
 
-	internal unsafe static void bib(SdkImpl* c, Rec_PointCloud* theCloud, char* filePath)
+	internal unsafe static void SetFilepath(SdkImpl* c, Rec_PointCloud* theCloud, char* filePath)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (ptr != null)
@@ -34,13 +34,13 @@ internal partial class Module1
 		FreeWideString(ptr);
 	}
 
-	internal unsafe static char* bhb(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static char* GetFilepath(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		return (ptr == null) ? null : ptr->filepath;
 	}
 
-	internal unsafe static sbyte* bgx(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static sbyte* GetSensorUsed(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		return (ptr == null) ? null : ptr->sensor;
@@ -62,7 +62,7 @@ internal partial class Module1
 	/// Writes the cloud to its path. No path gives Rec_NoFilepath, a file that cannot be opened or
 	/// written Rec_WriteFailed.
 	/// </summary>
-	internal unsafe static void bic(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static void Save(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (ptr == null)
@@ -149,7 +149,7 @@ internal partial class Module1
 	/// Opens a saved cloud and adds it to the open ones. A file that cannot be opened gives
 	/// Rec_FileNotFound, one that is not a whole cloud Rec_InvalidFile; both answer null.
 	/// </summary>
-	internal unsafe static Rec_PointCloud* bgr(SdkImpl* c, char* fileName)
+	internal unsafe static Rec_PointCloud* OpenFile(SdkImpl* c, char* fileName)
 	{
 		c->errorCode = 0;
 		_iobuf* ptr;

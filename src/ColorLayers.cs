@@ -10,7 +10,7 @@ internal partial class Module1
 		Destroy(&c->data);
 	}
 
-	internal unsafe static Rec_ColorLayer* bia(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName, sbyte* dataType)
+	internal unsafe static Rec_ColorLayer* AddColorLayer(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName, sbyte* dataType)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		return (ptr == null) ? null : (Rec_ColorLayer*)AddColorLayer(c, ptr, colorName, dataType);
@@ -78,13 +78,13 @@ internal partial class Module1
 		return null;
 	}
 
-	internal unsafe static int bhi(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static int GetNumColorLayers(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		return (ptr == null) ? 0 : (int)(ptr->colorLayers._Mylast - ptr->colorLayers._Myfirst);
 	}
 
-	internal unsafe static Rec_ColorLayer* bhj(SdkImpl* c, Rec_PointCloud* theCloud, int colorLayerIdx)
+	internal unsafe static Rec_ColorLayer* GetColorLayer(SdkImpl* c, Rec_PointCloud* theCloud, int colorLayerIdx)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (ptr == null)
@@ -99,7 +99,7 @@ internal partial class Module1
 		return (Rec_ColorLayer*)ptr->colorLayers._Myfirst[colorLayerIdx]._Myptr;
 	}
 
-	internal unsafe static Rec_ColorLayer* bhk(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName)
+	internal unsafe static Rec_ColorLayer* FindColorLayerByName(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (ptr == null)
@@ -117,31 +117,31 @@ internal partial class Module1
 		return null;
 	}
 
-	internal unsafe static sbyte* bhl(SdkImpl* c, Rec_ColorLayer* theColor)
+	internal unsafe static sbyte* GetColorLayerName(SdkImpl* c, Rec_ColorLayer* theColor)
 	{
 		ColorLayer* ptr = FindColorLayer(c, theColor);
 		return (ptr == null) ? null : ptr->name;
 	}
 
-	internal unsafe static ushort bhn(SdkImpl* c, Rec_ColorLayer* theColor)
+	internal unsafe static ushort GetNumFields(SdkImpl* c, Rec_ColorLayer* theColor)
 	{
 		ColorLayer* ptr = FindColorLayer(c, theColor);
 		return (ptr == null) ? (ushort)0 : ptr->numFields;
 	}
 
-	internal unsafe static sbyte* bhm(SdkImpl* c, Rec_ColorLayer* theColor)
+	internal unsafe static sbyte* GetDataType(SdkImpl* c, Rec_ColorLayer* theColor)
 	{
 		ColorLayer* ptr = FindColorLayer(c, theColor);
 		return (ptr == null) ? null : ptr->dataType;
 	}
 
-	internal unsafe static ushort bho(SdkImpl* c, Rec_ColorLayer* theColor)
+	internal unsafe static ushort GetDataFieldSize(SdkImpl* c, Rec_ColorLayer* theColor)
 	{
 		ColorLayer* ptr = FindColorLayer(c, theColor);
 		return (ptr == null) ? (ushort)0 : ptr->fieldSize;
 	}
 
-	internal unsafe static byte* bhp(SdkImpl* c, Rec_ColorLayer* theColor, uint i)
+	internal unsafe static byte* GetDataField(SdkImpl* c, Rec_ColorLayer* theColor, uint i)
 	{
 		ColorLayer* ptr = FindColorLayer(c, theColor);
 		if (ptr == null || !IsPointIndex(c, ptr->cloud, i))
@@ -151,7 +151,7 @@ internal partial class Module1
 		return ptr->data._Myfirst + (ulong)i * ptr->fieldSize;
 	}
 
-	internal unsafe static byte* bhp(SdkImpl* c, Rec_ColorLayer* theColor, uint row, uint col)
+	internal unsafe static byte* GetDataField(SdkImpl* c, Rec_ColorLayer* theColor, uint row, uint col)
 	{
 		ColorLayer* ptr = FindColorLayer(c, theColor);
 		uint num;
@@ -162,7 +162,7 @@ internal partial class Module1
 		return ptr->data._Myfirst + (ulong)num * ptr->fieldSize;
 	}
 
-	internal unsafe static byte* bhr(SdkImpl* c, Rec_ColorLayer* theColor)
+	internal unsafe static byte* GetDataRawBuffer(SdkImpl* c, Rec_ColorLayer* theColor)
 	{
 		ColorLayer* ptr = FindColorLayer(c, theColor);
 		return (ptr == null) ? null : ptr->data._Myfirst;
@@ -172,7 +172,7 @@ internal partial class Module1
 	/// Point i's field as floats. Only a layer whose every type code is a float ('F' or 'f') has
 	/// one; any other gives null and Rec_InvalidDataType.
 	/// </summary>
-	internal unsafe static float* bhq(SdkImpl* c, Rec_ColorLayer* theColor, uint i)
+	internal unsafe static float* GetFloatDataField(SdkImpl* c, Rec_ColorLayer* theColor, uint i)
 	{
 		ColorLayer* ptr = FindColorLayer(c, theColor);
 		if (ptr == null)
@@ -187,6 +187,6 @@ internal partial class Module1
 				return null;
 			}
 		}
-		return (float*)bhp(c, theColor, i);
+		return (float*)GetDataField(c, theColor, i);
 	}
 }

@@ -1843,17 +1843,17 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The error code is read from the shared SdkImpl returned by bgl. It reflects the last call
+	/// The error code is read from the shared SdkImpl returned by GetSdkImpl. It reflects the last call
 	/// made through that object, so it must be read before any other SDK call.
 	/// </summary>
 	internal unsafe static Rec_ErrorCode Rec_lastErrorCode()
 	{
-		return GetErrorCode(bgl());
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	internal unsafe static Rec_PointCloud* Rec_openFile(char* fileName)
 	{
-		return bgr(bgl(), fileName);
+		return OpenFile(GetSdkImpl(), fileName);
 	}
 
 	/// <summary>
@@ -1863,229 +1863,229 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_close(Rec_PointCloud* theCloud)
 	{
-		bhs(bgl(), theCloud);
-		return GetErrorCode(bgl());
+		CloseCloud(GetSdkImpl(), theCloud);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool Rec_PointCloud_isStructured(Rec_PointCloud* theCloud)
 	{
-		return bha(bgl(), theCloud);
+		return IsStructured(GetSdkImpl(), theCloud);
 	}
 
 	internal unsafe static uint Rec_PointCloud_getNumPoints(Rec_PointCloud* theCloud)
 	{
-		return bgz(bgl(), theCloud);
+		return GetNumPoints(GetSdkImpl(), theCloud);
 	}
 
 	internal unsafe static uint Rec_PointCloud_getNumValidPoints(Rec_PointCloud* theCloud)
 	{
-		return bgy(bgl(), theCloud);
+		return GetNumValidPoints(GetSdkImpl(), theCloud);
 	}
 
 	internal unsafe static int Rec_PointCloud_getNumColorLayers(Rec_PointCloud* theCloud)
 	{
-		return bhi(bgl(), theCloud);
+		return GetNumColorLayers(GetSdkImpl(), theCloud);
 	}
 
 	internal unsafe static Rec_ColorLayer* Rec_PointCloud_getColorLayer(Rec_PointCloud* theCloud, int colorLayerIdx)
 	{
-		return bhj(bgl(), theCloud, colorLayerIdx);
+		return GetColorLayer(GetSdkImpl(), theCloud, colorLayerIdx);
 	}
 
 	internal unsafe static Rec_ColorLayer* Rec_PointCloud_findColorLayerByName(Rec_PointCloud* theCloud, sbyte* colorName)
 	{
-		return bhk(bgl(), theCloud, colorName);
+		return FindColorLayerByName(GetSdkImpl(), theCloud, colorName);
 	}
 
 	internal unsafe static sbyte* Rec_ColorLayer_getName(Rec_ColorLayer* theColor)
 	{
-		return bhl(bgl(), theColor);
+		return GetColorLayerName(GetSdkImpl(), theColor);
 	}
 
 	internal unsafe static ushort Rec_ColorLayer_getNumFields(Rec_ColorLayer* theColor)
 	{
-		return bhn(bgl(), theColor);
+		return GetNumFields(GetSdkImpl(), theColor);
 	}
 
 	internal unsafe static sbyte* Rec_ColorLayer_getDataType(Rec_ColorLayer* theColor)
 	{
-		return bhm(bgl(), theColor);
+		return GetDataType(GetSdkImpl(), theColor);
 	}
 
 	internal unsafe static ushort Rec_ColorLayer_getDataFieldSize(Rec_ColorLayer* theColor)
 	{
-		return bho(bgl(), theColor);
+		return GetDataFieldSize(GetSdkImpl(), theColor);
 	}
 
 	internal unsafe static byte* Rec_ColorLayer_getDataField(Rec_ColorLayer* theColor, uint i)
 	{
-		return bhp(bgl(), theColor, i);
+		return GetDataField(GetSdkImpl(), theColor, i);
 	}
 
 	internal unsafe static byte* Rec_ColorLayer_getDataFieldFromRowCol(Rec_ColorLayer* theColor, uint row, uint col)
 	{
-		return bhp(bgl(), theColor, row, col);
+		return GetDataField(GetSdkImpl(), theColor, row, col);
 	}
 
 	internal unsafe static byte* Rec_ColorLayer_getDataRawBuffer(Rec_ColorLayer* theColor)
 	{
-		return bhr(bgl(), theColor);
+		return GetDataRawBuffer(GetSdkImpl(), theColor);
 	}
 
 	internal unsafe static float* Rec_ColorLayer_getFloatDataField(Rec_ColorLayer* theColor, uint i)
 	{
-		return bhq(bgl(), theColor, i);
+		return GetFloatDataField(GetSdkImpl(), theColor, i);
 	}
 
 	internal unsafe static char* Rec_PointCloud_getFilepath(Rec_PointCloud* theCloud)
 	{
-		return bhb(bgl(), theCloud);
+		return GetFilepath(GetSdkImpl(), theCloud);
 	}
 
 	internal unsafe static Rec_PointCloud* Rec_createEmptyUnstructuredCloud(uint numPoints)
 	{
-		return bht(bgl(), numPoints);
+		return CreateEmptyUnstructuredCloud(GetSdkImpl(), numPoints);
 	}
 
 	internal unsafe static Rec_PointCloud* Rec_createEmptyStructuredCloud(uint width, uint height)
 	{
-		return bhv(bgl(), width, height);
+		return CreateEmptyStructuredCloud(GetSdkImpl(), width, height);
 	}
 
 	internal unsafe static Rec_ColorLayer* Rec_PointCloud_addColorLayer(Rec_PointCloud* theCloud, sbyte* colorName, sbyte* dataType)
 	{
-		return bia(bgl(), theCloud, colorName, dataType);
+		return AddColorLayer(GetSdkImpl(), theCloud, colorName, dataType);
 	}
 
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_setFilepath(Rec_PointCloud* theCloud, char* filePath)
 	{
-		bib(bgl(), theCloud, filePath);
-		return GetErrorCode(bgl());
+		SetFilepath(GetSdkImpl(), theCloud, filePath);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_save(Rec_PointCloud* theCloud)
 	{
-		bic(bgl(), theCloud);
-		return GetErrorCode(bgl());
+		Save(GetSdkImpl(), theCloud);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_getGlobalPoseMatrix(Rec_PointCloud* theCloud, double* gpm)
 	{
-		bgv(bgl(), theCloud, gpm);
-		return GetErrorCode(bgl());
+		GetGlobalPoseMatrix(GetSdkImpl(), theCloud, gpm);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_getBoundingBox(Rec_PointCloud* theCloud, double* bbmin, double* bbmax)
 	{
-		bgw(bgl(), theCloud, bbmin, bbmax);
-		return GetErrorCode(bgl());
+		GetBoundingBox(GetSdkImpl(), theCloud, bbmin, bbmax);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	internal unsafe static sbyte* Rec_PointCloud_getSensorUsed(Rec_PointCloud* theCloud)
 	{
-		return bgx(bgl(), theCloud);
+		return GetSensorUsed(GetSdkImpl(), theCloud);
 	}
 
 	internal unsafe static uint Rec_PointCloud_getWidth(Rec_PointCloud* theCloud)
 	{
-		return bhc(bgl(), theCloud);
+		return GetWidth(GetSdkImpl(), theCloud);
 	}
 
 	internal unsafe static uint Rec_PointCloud_getHeight(Rec_PointCloud* theCloud)
 	{
-		return bhd(bgl(), theCloud);
+		return GetHeight(GetSdkImpl(), theCloud);
 	}
 
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_getPoint(Rec_PointCloud* theCloud, uint pointIdx, float* xyz)
 	{
-		bhe(bgl(), theCloud, pointIdx, xyz);
-		return GetErrorCode(bgl());
+		GetPoint(GetSdkImpl(), theCloud, pointIdx, xyz);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_getPointFromRowCol(Rec_PointCloud* theCloud, uint row, uint col, float* xyz)
 	{
-		bhe(bgl(), theCloud, row, col, xyz);
-		return GetErrorCode(bgl());
+		GetPoint(GetSdkImpl(), theCloud, row, col, xyz);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	internal unsafe static float* Rec_PointCloud_getPointsRawBuffer(Rec_PointCloud* theCloud)
 	{
-		return bhg(bgl(), theCloud);
+		return GetPointsRawBuffer(GetSdkImpl(), theCloud);
 	}
 
 	internal unsafe static Rec_PointFlags* Rec_PointCloud_getPointFlagsRawBuffer(Rec_PointCloud* theCloud)
 	{
-		return bhh(bgl(), theCloud);
+		return GetPointFlagsRawBuffer(GetSdkImpl(), theCloud);
 	}
 
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_setPoint(Rec_PointCloud* theCloud, uint pointIdx, float* xyz)
 	{
-		bhx(bgl(), theCloud, pointIdx, xyz);
-		return GetErrorCode(bgl());
+		SetPoint(GetSdkImpl(), theCloud, pointIdx, xyz);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_setPointFromRowCol(Rec_PointCloud* theCloud, uint row, uint col, float* xyz)
 	{
-		bhy(bgl(), theCloud, row, col, xyz);
-		return GetErrorCode(bgl());
+		SetPointFromRowCol(GetSdkImpl(), theCloud, row, col, xyz);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_setPointFlags(Rec_PointCloud* theCloud, uint pointIdx, Rec_PointFlags flags)
 	{
-		bhz(bgl(), theCloud, pointIdx, flags);
-		return GetErrorCode(bgl());
+		SetPointFlags(GetSdkImpl(), theCloud, pointIdx, flags);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_setPointFlagsFromRowCol(Rec_PointCloud* theCloud, uint row, uint col, Rec_PointFlags flags)
 	{
-		bhz(bgl(), theCloud, row, col, flags);
-		return GetErrorCode(bgl());
+		SetPointFlags(GetSdkImpl(), theCloud, row, col, flags);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_setGlobalPoseMatrix(Rec_PointCloud* theCloud, double* gpm)
 	{
-		bid(bgl(), theCloud, gpm);
-		return GetErrorCode(bgl());
+		SetGlobalPoseMatrix(GetSdkImpl(), theCloud, gpm);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	/// <summary>
-	/// Always reports Rec_NoError, whatever bie did.
+	/// Always reports Rec_NoError, whatever CloseAllClouds did.
 	/// </summary>
 	internal unsafe static Rec_ErrorCode Rec_releaseAllSDKresources()
 	{
-		bie(bgl());
+		CloseAllClouds(GetSdkImpl());
 		return Rec_ErrorCode.Rec_NoError;
 	}
 
 	internal unsafe static ulong Rec_getRAMused()
 	{
-		return bif(bgl());
+		return GetRAMUsed(GetSdkImpl());
 	}
 
 	internal unsafe static ulong Rec_getPointsForRendering(double* renderingOffset, float* points, byte* color, ulong maxPointsVisible)
 	{
-		return bij(bgl(), renderingOffset, points, color, maxPointsVisible);
+		return GetPointsForRendering(GetSdkImpl(), renderingOffset, points, color, maxPointsVisible);
 	}
 
 	internal unsafe static int Rec_PointCloud_getRenderingLayerIdx(Rec_PointCloud* theCloud)
 	{
-		return bik(bgl(), theCloud);
+		return GetRenderingLayerIdx(GetSdkImpl(), theCloud);
 	}
 
 	/// <summary>
-	/// Always returns Rec_NoError. Any failure from bil is not reported here.
+	/// Always returns Rec_NoError. Any failure from SetRenderingLayerIdx is not reported here.
 	/// </summary>
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_setRenderingLayerIdx(Rec_PointCloud* theCloud, int idx)
 	{
-		bil(bgl(), theCloud, idx);
+		SetRenderingLayerIdx(GetSdkImpl(), theCloud, idx);
 		return Rec_ErrorCode.Rec_NoError;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool Rec_PointCloud_isVisible(Rec_PointCloud* theCloud)
 	{
-		return bim(bgl(), theCloud);
+		return IsVisible(GetSdkImpl(), theCloud);
 	}
 
 	/// <summary>
@@ -2093,19 +2093,19 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_setVisible(Rec_PointCloud* theCloud, [MarshalAs(UnmanagedType.U1)] bool visible)
 	{
-		bin(bgl(), theCloud, visible);
+		SetVisible(GetSdkImpl(), theCloud, visible);
 		return Rec_ErrorCode.Rec_NoError;
 	}
 
 	internal unsafe static Rec_ErrorCode Rec_PointCloud_analyzeForAutoShotTrimming(Rec_PointCloud* theCloud, Rec_TrimmingOrientation* orientation, int* trimValue)
 	{
-		big(bgl(), theCloud, orientation, trimValue);
-		return GetErrorCode(bgl());
+		AnalyzeForAutoShotTrimming(GetSdkImpl(), theCloud, orientation, trimValue);
+		return GetErrorCode(GetSdkImpl());
 	}
 
 	internal unsafe static Rec_PointCloud* Rec_PointCloud_trim(Rec_PointCloud* inputCloud, Rec_TrimmingOrientation orientation, int trimValue)
 	{
-		return bih(bgl(), inputCloud, orientation, trimValue);
+		return Trim(GetSdkImpl(), inputCloud, orientation, trimValue);
 	}
 
 	/// <summary>

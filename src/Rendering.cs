@@ -4,7 +4,7 @@ using Rec3Sdk;
 
 internal partial class Module1
 {
-	internal unsafe static void bgv(SdkImpl* c, Rec_PointCloud* theCloud, double* gpm)
+	internal unsafe static void GetGlobalPoseMatrix(SdkImpl* c, Rec_PointCloud* theCloud, double* gpm)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (ptr != null)
@@ -13,7 +13,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void bid(SdkImpl* c, Rec_PointCloud* theCloud, double* gpm)
+	internal unsafe static void SetGlobalPoseMatrix(SdkImpl* c, Rec_PointCloud* theCloud, double* gpm)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (ptr != null)
@@ -40,7 +40,7 @@ internal partial class Module1
 	/// The corners of the box around the cloud's valid points in world coordinates. With no valid
 	/// point the box stays empty: bbmin at +infinity, bbmax at -infinity.
 	/// </summary>
-	internal unsafe static void bgw(SdkImpl* c, Rec_PointCloud* theCloud, double* bbmin, double* bbmax)
+	internal unsafe static void GetBoundingBox(SdkImpl* c, Rec_PointCloud* theCloud, double* bbmin, double* bbmax)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (ptr == null)
@@ -67,7 +67,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static int bik(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static int GetRenderingLayerIdx(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		return (ptr == null) ? (-1) : ptr->renderingLayerIdx;
@@ -77,7 +77,7 @@ internal partial class Module1
 	/// Sets the colour layer that gives the rendered colours; -1 for none. Any other index that
 	/// names no layer gives Rec_IndexOutOfRange.
 	/// </summary>
-	internal unsafe static void bil(SdkImpl* c, Rec_PointCloud* theCloud, int idx)
+	internal unsafe static void SetRenderingLayerIdx(SdkImpl* c, Rec_PointCloud* theCloud, int idx)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (ptr != null)
@@ -93,13 +93,13 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static bool bim(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static bool IsVisible(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		return ptr != null && ptr->visible;
 	}
 
-	internal unsafe static void bin(SdkImpl* c, Rec_PointCloud* theCloud, bool visible)
+	internal unsafe static void SetVisible(SdkImpl* c, Rec_PointCloud* theCloud, bool visible)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (ptr != null)
@@ -138,7 +138,7 @@ internal partial class Module1
 	/// At most maxPointsVisible points, thinned evenly over all the clouds. Returns the number
 	/// written.
 	/// </summary>
-	internal unsafe static ulong bij(SdkImpl* c, double* renderingOffset, float* points, byte* color, ulong maxPointsVisible)
+	internal unsafe static ulong GetPointsForRendering(SdkImpl* c, double* renderingOffset, float* points, byte* color, ulong maxPointsVisible)
 	{
 		c->errorCode = 0;
 		ulong num = 0uL;

@@ -11,7 +11,7 @@ internal partial class Module1
 	/// <summary>
 	/// The one shared SdkImpl, made on first use. Its release is put on the exit list then.
 	/// </summary>
-	internal unsafe static SdkImpl* bgl()
+	internal unsafe static SdkImpl* GetSdkImpl()
 	{
 		lock (sdkImplLock)
 		{
@@ -37,7 +37,7 @@ internal partial class Module1
 			if (ptr != null)
 			{
 				sdkImpl = null;
-				bie(ptr);
+				CloseAllClouds(ptr);
 				Destroy(&ptr->clouds);
 				delete(ptr, (ulong)sizeof(SdkImpl));
 			}
@@ -214,7 +214,7 @@ internal partial class Module1
 		return true;
 	}
 
-	internal unsafe static Rec_PointCloud* bht(SdkImpl* c, uint numPoints)
+	internal unsafe static Rec_PointCloud* CreateEmptyUnstructuredCloud(SdkImpl* c, uint numPoints)
 	{
 		c->errorCode = 0;
 		PointCloud* ptr = CreatePointCloud();
@@ -222,13 +222,13 @@ internal partial class Module1
 		return AddOpenCloud(c, ptr);
 	}
 
-	internal unsafe static Rec_PointCloud* bhv(SdkImpl* c, uint width, uint height)
+	internal unsafe static Rec_PointCloud* CreateEmptyStructuredCloud(SdkImpl* c, uint width, uint height)
 	{
 		c->errorCode = 0;
 		return AddOpenCloud(c, (PointCloud*)CreateGridPointCloud(width, height));
 	}
 
-	internal unsafe static void bhs(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static void CloseCloud(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (ptr != null)
@@ -243,7 +243,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static bool bha(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static bool IsStructured(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (ptr == null)
@@ -253,13 +253,13 @@ internal partial class Module1
 		return ptr->grid ? IsStructured((GridPointCloud*)ptr) : IsStructured(ptr);
 	}
 
-	internal unsafe static uint bgz(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static uint GetNumPoints(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		return (ptr == null) ? 0u : NumPoints(ptr);
 	}
 
-	internal unsafe static uint bgy(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static uint GetNumValidPoints(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		return (ptr == null) ? 0u : NumValidPoints(ptr);
@@ -278,19 +278,19 @@ internal partial class Module1
 		return num;
 	}
 
-	internal unsafe static uint bhc(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static uint GetWidth(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		GridPointCloud* ptr = AsGrid(c, FindOpenCloud(c, theCloud));
 		return (ptr == null) ? 0u : ptr->width;
 	}
 
-	internal unsafe static uint bhd(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static uint GetHeight(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		GridPointCloud* ptr = AsGrid(c, FindOpenCloud(c, theCloud));
 		return (ptr == null) ? 0u : ptr->height;
 	}
 
-	internal unsafe static void bhe(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, float* xyz)
+	internal unsafe static void GetPoint(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, float* xyz)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (IsPointIndex(c, ptr, pointIdx))
@@ -299,7 +299,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void bhe(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, float* xyz)
+	internal unsafe static void GetPoint(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, float* xyz)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		uint num;
@@ -309,19 +309,19 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static float* bhg(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static float* GetPointsRawBuffer(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		return (ptr == null) ? null : (float*)ptr->points._Myfirst;
 	}
 
-	internal unsafe static Rec_PointFlags* bhh(SdkImpl* c, Rec_PointCloud* theCloud)
+	internal unsafe static Rec_PointFlags* GetPointFlagsRawBuffer(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		return (ptr == null) ? null : ptr->flags._Myfirst;
 	}
 
-	internal unsafe static void bhx(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, float* xyz)
+	internal unsafe static void SetPoint(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, float* xyz)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (IsPointIndex(c, ptr, pointIdx))
@@ -330,7 +330,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void bhy(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, float* xyz)
+	internal unsafe static void SetPointFromRowCol(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, float* xyz)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		uint num;
@@ -340,7 +340,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void bhz(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, Rec_PointFlags flags)
+	internal unsafe static void SetPointFlags(SdkImpl* c, Rec_PointCloud* theCloud, uint pointIdx, Rec_PointFlags flags)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (IsPointIndex(c, ptr, pointIdx))
@@ -349,7 +349,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void bhz(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, Rec_PointFlags flags)
+	internal unsafe static void SetPointFlags(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, Rec_PointFlags flags)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		uint num;
@@ -362,7 +362,7 @@ internal partial class Module1
 	/// <summary>
 	/// The bytes held by the open clouds.
 	/// </summary>
-	internal unsafe static ulong bif(SdkImpl* c)
+	internal unsafe static ulong GetRAMUsed(SdkImpl* c)
 	{
 		ulong num = 0uL;
 		for (jk* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
@@ -375,7 +375,7 @@ internal partial class Module1
 	/// <summary>
 	/// Closes every open cloud.
 	/// </summary>
-	internal unsafe static void bie(SdkImpl* c)
+	internal unsafe static void CloseAllClouds(SdkImpl* c)
 	{
 		while (c->clouds._Mylast > c->clouds._Myfirst)
 		{

@@ -25,7 +25,7 @@ internal partial class Module1
 	/// Finds the side of a structured cloud with the most border columns or rows that hold no valid
 	/// point (the first side in Rec_TrimmingOrientation's order on a tie), and how many there are.
 	/// </summary>
-	internal unsafe static void big(SdkImpl* c, Rec_PointCloud* theCloud, Rec_TrimmingOrientation* orientation, int* trimValue)
+	internal unsafe static void AnalyzeForAutoShotTrimming(SdkImpl* c, Rec_PointCloud* theCloud, Rec_TrimmingOrientation* orientation, int* trimValue)
 	{
 		GridPointCloud* ptr = AsGrid(c, FindOpenCloud(c, theCloud));
 		if (ptr == null)
@@ -55,7 +55,7 @@ internal partial class Module1
 	/// with the points, flags, colour layers, sensor and pose of the rest. A trim value that leaves
 	/// no column or row gives null and Rec_IndexOutOfRange.
 	/// </summary>
-	internal unsafe static Rec_PointCloud* bih(SdkImpl* c, Rec_PointCloud* inputCloud, Rec_TrimmingOrientation orientation, int trimValue)
+	internal unsafe static Rec_PointCloud* Trim(SdkImpl* c, Rec_PointCloud* inputCloud, Rec_TrimmingOrientation orientation, int trimValue)
 	{
 		GridPointCloud* ptr = AsGrid(c, FindOpenCloud(c, inputCloud));
 		if (ptr == null)
