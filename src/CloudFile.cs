@@ -108,7 +108,7 @@ internal partial class Module1
 		{
 			WriteExtraXml(ptr, ptr4);
 		}
-		for (fg* ptr5 = ptr->colorLayers._Myfirst; ptr5 < ptr->colorLayers._Mylast; ptr5++)
+		for (ColorLayerPtr* ptr5 = ptr->colorLayers._Myfirst; ptr5 < ptr->colorLayers._Mylast; ptr5++)
 		{
 			TiXmlElement* ptr6 = NewElement("ColorLayer");
 			SetAttribute(ptr6, "name", ptr5->_Myptr->name);
@@ -118,7 +118,7 @@ internal partial class Module1
 		Print(&tiXmlDocument, ptr2, 0);
 		TiXmlDocumentDestroy(&tiXmlDocument);
 		bool flag = fputc(0, ptr2) == 0 && WriteBuffer(ptr2, &ptr->points) && WriteBuffer(ptr2, &ptr->flags);
-		for (fg* ptr7 = ptr->colorLayers._Myfirst; ptr7 < ptr->colorLayers._Mylast; ptr7++)
+		for (ColorLayerPtr* ptr7 = ptr->colorLayers._Myfirst; ptr7 < ptr->colorLayers._Mylast; ptr7++)
 		{
 			flag = flag && WriteBuffer(ptr2, &ptr7->_Myptr->data);
 		}
@@ -235,7 +235,7 @@ internal partial class Module1
 			flag &= ptr5 != null && ptr6 != null && AddColorLayer(c, ptr, ptr5, ptr6) != null;
 		}
 		flag = flag && ReadBuffer(file, &ptr->points) && ReadBuffer(file, &ptr->flags);
-		for (fg* ptr7 = ptr->colorLayers._Myfirst; ptr7 < ptr->colorLayers._Mylast; ptr7++)
+		for (ColorLayerPtr* ptr7 = ptr->colorLayers._Myfirst; ptr7 < ptr->colorLayers._Mylast; ptr7++)
 		{
 			flag = flag && ReadBuffer(file, &ptr7->_Myptr->data);
 		}

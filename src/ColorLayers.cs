@@ -47,7 +47,7 @@ internal partial class Module1
 		ptr->fieldSize = (ushort)num;
 		ulong num2 = (ulong)NumPoints(cloud) * (ulong)num;
 		Resize(&ptr->data, Allocate(GetAllocator(&ptr->data), num2), num2, 1uL);
-		ff* colorLayers = &cloud->colorLayers;
+		ColorLayerVector* colorLayers = &cloud->colorLayers;
 		if (colorLayers->_Mylast == colorLayers->_Myend)
 		{
 			ulong num3 = GrowCapacity(colorLayers, 8uL);
@@ -64,9 +64,9 @@ internal partial class Module1
 	internal unsafe static ColorLayer* FindColorLayer(SdkImpl* c, Rec_ColorLayer* theColor)
 	{
 		c->errorCode = 0;
-		for (jk* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
+		for (CloudPtr* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
 		{
-			for (fg* ptr2 = ptr->cloud->colorLayers._Myfirst; ptr2 < ptr->cloud->colorLayers._Mylast; ptr2++)
+			for (ColorLayerPtr* ptr2 = ptr->cloud->colorLayers._Myfirst; ptr2 < ptr->cloud->colorLayers._Mylast; ptr2++)
 			{
 				if (ptr2->_Myptr == theColor)
 				{
@@ -106,7 +106,7 @@ internal partial class Module1
 		{
 			return null;
 		}
-		for (fg* ptr2 = ptr->colorLayers._Myfirst; ptr2 < ptr->colorLayers._Mylast; ptr2++)
+		for (ColorLayerPtr* ptr2 = ptr->colorLayers._Myfirst; ptr2 < ptr->colorLayers._Mylast; ptr2++)
 		{
 			if (new string(ptr2->_Myptr->name) == new string(colorName))
 			{

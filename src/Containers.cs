@@ -114,14 +114,14 @@ internal partial class Module1
 		return (byte*)ptr;
 	}
 
-	internal unsafe static void aps(cb* c)
+	internal unsafe static void aps(ByteVector* c)
 	{
 		Tidy(c);
 	}
 
 	internal unsafe static void aps(ulong c)
 	{
-		aps((cb*)c);
+		aps((ByteVector*)c);
 	}
 
 	internal unsafe static void apt(cd* c)
@@ -200,21 +200,21 @@ internal partial class Module1
 		Tidy(c);
 	}
 
-	internal unsafe static void bdk(ff* c)
+	internal unsafe static void bdk(ColorLayerVector* c)
 	{
-		for (fg* ptr = c->_Myfirst; ptr < c->_Mylast; ptr++)
+		for (ColorLayerPtr* ptr = c->_Myfirst; ptr < c->_Mylast; ptr++)
 		{
 			Destroy(ptr);
 		}
 		Tidy(c);
 	}
 
-	internal unsafe static void bdl(fh* c)
+	internal unsafe static void bdl(PointFlagsVector* c)
 	{
 		Tidy(c);
 	}
 
-	internal unsafe static void bdo(hh* c)
+	internal unsafe static void bdo(PointVector* c)
 	{
 		Tidy(c);
 	}
@@ -248,7 +248,7 @@ internal partial class Module1
 		Tidy(c);
 	}
 
-	internal unsafe static void bjq(ja* c)
+	internal unsafe static void bjq(CloudVector* c)
 	{
 		Tidy(c);
 	}

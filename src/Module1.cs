@@ -931,7 +931,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void Destroy(cb* c)
+	internal unsafe static void Destroy(ByteVector* c)
 	{
 		aps(c);
 	}
@@ -1002,12 +1002,12 @@ internal partial class Module1
 		return (char*)ptr;
 	}
 
-	internal unsafe static cc* GetAllocator(cb* c)
+	internal unsafe static cc* GetAllocator(ByteVector* c)
 	{
 		return (cc*)c;
 	}
 
-	internal unsafe static void DestroyRange(cb* c, byte* _First, byte* _Last)
+	internal unsafe static void DestroyRange(ByteVector* c, byte* _First, byte* _Last)
 	{
 	}
 
@@ -1685,40 +1685,40 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void Destroy(ff* c)
+	internal unsafe static void Destroy(ColorLayerVector* c)
 	{
 		bdk(c);
 	}
 
-	internal unsafe static void Destroy(fh* c)
+	internal unsafe static void Destroy(PointFlagsVector* c)
 	{
 		bdl(c);
 	}
 
-	internal unsafe static void Destroy(hh* c)
+	internal unsafe static void Destroy(PointVector* c)
 	{
 		bdo(c);
 	}
 
-	internal unsafe static void DestroyRange(fh* c, Rec_PointFlags* _First, Rec_PointFlags* _Last)
+	internal unsafe static void DestroyRange(PointFlagsVector* c, Rec_PointFlags* _First, Rec_PointFlags* _Last)
 	{
 	}
 
-	internal unsafe static void DestroyRange(hh* c, ew* _First, ew* _Last)
+	internal unsafe static void DestroyRange(PointVector* c, Point3f* _First, Point3f* _Last)
 	{
 	}
 
-	internal unsafe static hi* GetAllocator(fh* c)
+	internal unsafe static hi* GetAllocator(PointFlagsVector* c)
 	{
 		return (hi*)c;
 	}
 
-	internal unsafe static hj* GetAllocator(hh* c)
+	internal unsafe static hj* GetAllocator(PointVector* c)
 	{
 		return (hj*)c;
 	}
 
-	internal unsafe static fg* Allocate(hg* c, ulong _Count)
+	internal unsafe static ColorLayerPtr* Allocate(hg* c, ulong _Count)
 	{
 		ulong num = _Count * 8;
 		if (2305843009213693951uL < _Count)
@@ -1738,7 +1738,7 @@ internal partial class Module1
 		{
 			ptr = null;
 		}
-		return (fg*)ptr;
+		return (ColorLayerPtr*)ptr;
 	}
 
 	internal unsafe static void Destroy(hl* c)
@@ -1753,7 +1753,7 @@ internal partial class Module1
 	/// Owns a ColorLayer. It runs bff and then frees exactly 208 bytes, which must match that
 	/// type's allocation size. A zero pointer does nothing.
 	/// </summary>
-	internal unsafe static void Destroy(fg* c)
+	internal unsafe static void Destroy(ColorLayerPtr* c)
 	{
 		ulong num = *(ulong*)c;
 		if (num != 0)
@@ -1787,7 +1787,7 @@ internal partial class Module1
 		return (Rec_PointFlags*)ptr;
 	}
 
-	internal unsafe static ew* Allocate(hj* c, ulong _Count)
+	internal unsafe static Point3f* Allocate(hj* c, ulong _Count)
 	{
 		// Twelve bytes per element. The guard is ulong.MaxValue / 12. A count of 342 gives 4104
 		// bytes and takes the atd path.
@@ -1809,7 +1809,7 @@ internal partial class Module1
 		{
 			ptr = null;
 		}
-		return (ew*)ptr;
+		return (Point3f*)ptr;
 	}
 
 	internal unsafe static hv* Allocate(hx* c, ulong _Count)
@@ -2136,12 +2136,12 @@ internal partial class Module1
 		bjn(c);
 	}
 
-	internal unsafe static jj* GetAllocator(ja* c)
+	internal unsafe static jj* GetAllocator(CloudVector* c)
 	{
 		return (jj*)c;
 	}
 
-	internal unsafe static void Destroy(ja* c)
+	internal unsafe static void Destroy(CloudVector* c)
 	{
 		bjq(c);
 	}
@@ -2249,7 +2249,7 @@ internal partial class Module1
 		return (ji*)ptr;
 	}
 
-	internal unsafe static jk* Allocate(jj* c, ulong _Count)
+	internal unsafe static CloudPtr* Allocate(jj* c, ulong _Count)
 	{
 		ulong num = _Count * 8;
 		if (2305843009213693951uL < _Count)
@@ -2269,7 +2269,7 @@ internal partial class Module1
 		{
 			ptr = null;
 		}
-		return (jk*)ptr;
+		return (CloudPtr*)ptr;
 	}
 
 	internal unsafe static void Destroy(SmartSubsampler* c)

@@ -142,7 +142,7 @@ internal partial class Module1
 	{
 		c->errorCode = 0;
 		ulong num = 0uL;
-		for (jk* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
+		for (CloudPtr* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
 		{
 			num += ptr->cloud->visible ? NumValidPoints(ptr->cloud) : 0u;
 		}
@@ -150,7 +150,7 @@ internal partial class Module1
 		ConstructSmartSubsampler(&smartSubsampler, num, maxPointsVisible);
 		double* ptr2 = stackalloc double[3];
 		ulong num2 = 0uL;
-		for (jk* ptr3 = c->clouds._Myfirst; ptr3 < c->clouds._Mylast; ptr3++)
+		for (CloudPtr* ptr3 = c->clouds._Myfirst; ptr3 < c->clouds._Mylast; ptr3++)
 		{
 			PointCloud* cloud = ptr3->cloud;
 			if (!cloud->visible)

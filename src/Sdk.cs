@@ -77,7 +77,7 @@ internal partial class Module1
 	internal unsafe static ulong bcs(PointCloud* c)
 	{
 		ulong num = (ulong)sizeof(PointCloud) + (ulong)((byte*)c->points._Myend - (byte*)c->points._Myfirst) + (ulong)((byte*)c->flags._Myend - (byte*)c->flags._Myfirst);
-		for (fg* ptr = c->colorLayers._Myfirst; ptr < c->colorLayers._Mylast; ptr++)
+		for (ColorLayerPtr* ptr = c->colorLayers._Myfirst; ptr < c->colorLayers._Mylast; ptr++)
 		{
 			num += (ulong)sizeof(ColorLayer) + (ulong)(ptr->_Myptr->data._Myend - ptr->_Myptr->data._Myfirst);
 		}
@@ -106,7 +106,7 @@ internal partial class Module1
 	{
 		Resize(&c->points, Allocate(GetAllocator(&c->points), numPoints), numPoints, 12uL);
 		Resize(&c->flags, Allocate(GetAllocator(&c->flags), numPoints), numPoints, 4uL);
-		for (fg* ptr = c->colorLayers._Myfirst; ptr < c->colorLayers._Mylast; ptr++)
+		for (ColorLayerPtr* ptr = c->colorLayers._Myfirst; ptr < c->colorLayers._Mylast; ptr++)
 		{
 			ulong num = (ulong)numPoints * ptr->_Myptr->fieldSize;
 			Resize(&ptr->_Myptr->data, Allocate(GetAllocator(&ptr->_Myptr->data), num), num, 1uL);
@@ -132,7 +132,7 @@ internal partial class Module1
 
 	internal unsafe static Rec_PointCloud* AddOpenCloud(SdkImpl* c, PointCloud* cloud)
 	{
-		ja* clouds = &c->clouds;
+		CloudVector* clouds = &c->clouds;
 		if (clouds->_Mylast == clouds->_Myend)
 		{
 			ulong num = GrowCapacity(clouds, 8uL);
@@ -149,7 +149,7 @@ internal partial class Module1
 	internal unsafe static PointCloud* FindOpenCloud(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
 		c->errorCode = 0;
-		for (jk* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
+		for (CloudPtr* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
 		{
 			if (ptr->cloud == theCloud)
 			{
@@ -233,7 +233,7 @@ internal partial class Module1
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (ptr != null)
 		{
-			jk* ptr2 = c->clouds._Myfirst;
+			CloudPtr* ptr2 = c->clouds._Myfirst;
 			while (ptr2->cloud != ptr)
 			{
 				ptr2++;
@@ -295,7 +295,7 @@ internal partial class Module1
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (IsPointIndex(c, ptr, pointIdx))
 		{
-			*(ew*)xyz = ptr->points._Myfirst[pointIdx];
+			*(Point3f*)xyz = ptr->points._Myfirst[pointIdx];
 		}
 	}
 
@@ -305,7 +305,7 @@ internal partial class Module1
 		uint num;
 		if (GridIndex(c, ptr, row, col, &num))
 		{
-			*(ew*)xyz = ptr->points._Myfirst[num];
+			*(Point3f*)xyz = ptr->points._Myfirst[num];
 		}
 	}
 
@@ -326,7 +326,7 @@ internal partial class Module1
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
 		if (IsPointIndex(c, ptr, pointIdx))
 		{
-			ptr->points._Myfirst[pointIdx] = *(ew*)xyz;
+			ptr->points._Myfirst[pointIdx] = *(Point3f*)xyz;
 		}
 	}
 
@@ -336,7 +336,7 @@ internal partial class Module1
 		uint num;
 		if (GridIndex(c, ptr, row, col, &num))
 		{
-			ptr->points._Myfirst[num] = *(ew*)xyz;
+			ptr->points._Myfirst[num] = *(Point3f*)xyz;
 		}
 	}
 
@@ -365,7 +365,7 @@ internal partial class Module1
 	internal unsafe static ulong GetRAMUsed(SdkImpl* c)
 	{
 		ulong num = 0uL;
-		for (jk* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
+		for (CloudPtr* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
 		{
 			num += ptr->cloud->grid ? GetSizeInBytes((GridPointCloud*)ptr->cloud) : bcs(ptr->cloud);
 		}

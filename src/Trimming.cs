@@ -77,7 +77,7 @@ internal partial class Module1
 		Buffer.MemoryCopy(ptr->cloud.globalPose, cloud->globalPose, 128L, 128L);
 		FreeString(cloud->sensor);
 		cloud->sensor = CopyString(ptr->cloud.sensor);
-		for (fg* ptr3 = ptr->cloud.colorLayers._Myfirst; ptr3 < ptr->cloud.colorLayers._Mylast; ptr3++)
+		for (ColorLayerPtr* ptr3 = ptr->cloud.colorLayers._Myfirst; ptr3 < ptr->cloud.colorLayers._Mylast; ptr3++)
 		{
 			AddColorLayer(c, cloud, ptr3->_Myptr->name, ptr3->_Myptr->dataType);
 		}

@@ -248,11 +248,11 @@ namespace Rec3Sdk
 
 		internal int renderingLayerIdx;
 
-		internal hh points;
+		internal PointVector points;
 
-		internal fh flags;
+		internal PointFlagsVector flags;
 
-		internal ff colorLayers;
+		internal ColorLayerVector colorLayers;
 
 		internal fixed double globalPose[16];
 
@@ -291,7 +291,7 @@ namespace Rec3Sdk
 
 		internal ushort fieldSize;
 
-		internal cb data;
+		internal ByteVector data;
 	}
 
 	/// <summary>
@@ -302,7 +302,7 @@ namespace Rec3Sdk
 	{
 		internal int errorCode;
 
-		internal ja clouds;
+		internal CloudVector clouds;
 	}
 
 	/// <summary>
@@ -357,7 +357,7 @@ namespace b
 	/// A vector of bytes: its first, last and end pointers.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal unsafe struct cb
+	internal unsafe struct ByteVector
 	{
 		internal byte* _Myfirst;
 
@@ -468,7 +468,7 @@ namespace b
 	/// A point: x, y and z.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
-	internal unsafe struct ew
+	internal unsafe struct Point3f
 	{
 		internal fixed float xyz[3];
 	}
@@ -507,20 +507,20 @@ namespace b
 	}
 
 	/// <summary>
-	/// A vector of owned colour layers (fg).
+	/// A vector of owned colour layers (ColorLayerPtr).
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal unsafe struct ff
+	internal unsafe struct ColorLayerVector
 	{
-		internal fg* _Myfirst;
+		internal ColorLayerPtr* _Myfirst;
 
-		internal fg* _Mylast;
+		internal ColorLayerPtr* _Mylast;
 
-		internal fg* _Myend;
+		internal ColorLayerPtr* _Myend;
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal unsafe struct fg
+	internal unsafe struct ColorLayerPtr
 	{
 		internal ColorLayer* _Myptr;
 	}
@@ -529,7 +529,7 @@ namespace b
 	/// A vector of point flags.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal unsafe struct fh
+	internal unsafe struct PointFlagsVector
 	{
 		internal Rec_PointFlags* _Myfirst;
 
@@ -603,16 +603,16 @@ namespace b
 	}
 
 	/// <summary>
-	/// A vector of points (ew).
+	/// A vector of points (Point3f).
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal unsafe struct hh
+	internal unsafe struct PointVector
 	{
-		internal ew* _Myfirst;
+		internal Point3f* _Myfirst;
 
-		internal ew* _Mylast;
+		internal Point3f* _Mylast;
 
-		internal ew* _Myend;
+		internal Point3f* _Myend;
 	}
 
 	internal struct hi
@@ -651,16 +651,16 @@ namespace b
 	}
 
 	/// <summary>
-	/// A vector of the open clouds (jk).
+	/// A vector of the open clouds (CloudPtr).
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal unsafe struct ja
+	internal unsafe struct CloudVector
 	{
-		internal jk* _Myfirst;
+		internal CloudPtr* _Myfirst;
 
-		internal jk* _Mylast;
+		internal CloudPtr* _Mylast;
 
-		internal jk* _Myend;
+		internal CloudPtr* _Myend;
 	}
 
 	/// <summary>
@@ -714,7 +714,7 @@ namespace b
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal unsafe struct jk
+	internal unsafe struct CloudPtr
 	{
 		internal PointCloud* cloud;
 	}
