@@ -2517,7 +2517,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsVtablesInitialized()
 	{
-		return ali;
+		return vtablesInitialized;
 	}
 
 	internal static void ResetDomainInitialized()
@@ -2610,7 +2610,7 @@ internal partial class Module1
 		{
 			// The decrement result is taken before the callbacks run, but btn is called only after
 			// them. btn runs only when the count reaches zero, which means the last domain.
-			bool num = Interlocked.Decrement(ref all) == 0;
+			bool num = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallback();
 			if ((byte)(num ? 1 : 0) != 0)
 			{
@@ -2630,7 +2630,7 @@ internal partial class Module1
 	{
 		try
 		{
-			bool num = Interlocked.Decrement(ref all) == 0;
+			bool num = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallback();
 			if (num)
 			{
@@ -2681,10 +2681,10 @@ internal partial class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref all);
+				Interlocked.Increment(ref domainCount);
 				flag = true;
 			}
-			btk(c);
+			InitializeModule(c);
 		}
 		catch (Exception ex)
 		{
@@ -2757,7 +2757,7 @@ internal partial class Module1
 
 	internal unsafe static void RegisterExitHandler()
 	{
-		_atexit_m((delegate*<void>)(&bty));
+		_atexit_m((delegate*<void>)(&ReleaseSdkImpl));
 	}
 
 	/// <summary>
@@ -2781,7 +2781,7 @@ internal partial class Module1
 	internal unsafe static void SetLockObject(object value)
 	{
 		lockHandle = null;
-		bud(value);
+		AllocateLockHandle(value);
 	}
 
 	[DebuggerStepThrough]
@@ -2911,9 +2911,9 @@ internal partial class Module1
 		if (InitializeLock() == flag)
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			amf = (void**)EncodePointer(intPtr.ToPointer());
-			amj = amf;
-			amg = 32uL;
+			__onexitbegin_m = (void**)EncodePointer(intPtr.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32uL;
 			result = 1;
 		}
 		return result;

@@ -29,7 +29,7 @@ internal partial class Module1
 	/// <summary>
 	/// Releases the shared SdkImpl with every cloud it holds.
 	/// </summary>
-	internal unsafe static void bty()
+	internal unsafe static void ReleaseSdkImpl()
 	{
 		lock (sdkImplLock)
 		{

@@ -8,7 +8,7 @@ internal partial class Module1
 	/// <summary>
 	/// Set once the process-wide start has run (alk), once native start-up ran from here and needs
 	/// _cexit at exit (aln), once native start-up has run (alq), and once the vtables are set up
-	/// (ali).
+	/// (vtablesInitialized).
 	/// </summary>
 	[FixedAddressValueType]
 	internal static bool alk;
@@ -20,13 +20,13 @@ internal partial class Module1
 	internal static bool alq;
 
 	[FixedAddressValueType]
-	internal static bool ali;
+	internal static bool vtablesInitialized;
 
 	/// <summary>
 	/// The number of domains that have the module loaded.
 	/// </summary>
 	[FixedAddressValueType]
-	internal static int all;
+	internal static int domainCount;
 
 	/// <summary>
 	/// Begin and end of the process exit list, stored encoded like the per-domain ones, and its
@@ -34,13 +34,13 @@ internal partial class Module1
 	/// function pointer type, so the lists are void**.
 	/// </summary>
 	[FixedAddressValueType]
-	internal static unsafe void** amf;
+	internal static unsafe void** __onexitbegin_m;
 
 	[FixedAddressValueType]
-	internal static unsafe void** amj;
+	internal static unsafe void** __onexitend_m;
 
 	[FixedAddressValueType]
-	internal static ulong amg;
+	internal static ulong __exit_list_size;
 
 	[FixedAddressValueType]
 	internal static __scrt_native_startup_state __scrt_current_native_startup_state;
@@ -69,11 +69,11 @@ internal partial class Module1
 	/// The module's start, step by step. Each step names itself first, so a load error says which
 	/// one failed.
 	/// </summary>
-	internal unsafe static void btk(LanguageSupport* c)
+	internal unsafe static void InitializeModule(LanguageSupport* c)
 	{
 		SetHandleTarget((kj*)c, "The C++ module failed to load during vtable initialization.\n");
 		vtablesProgress = Progress.Started;
-		ali = true;
+		vtablesInitialized = true;
 		vtablesProgress = Progress.Finished;
 		if (IsInitializationPending())
 		{
@@ -142,7 +142,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void bud(object value)
+	internal unsafe static void AllocateLockHandle(object value)
 	{
 		lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
@@ -161,7 +161,7 @@ internal partial class Module1
 
 	internal unsafe static int _atexit_m(delegate*<void> func)
 	{
-		AppendExitList(ref amf, ref amj, ref amg, func);
+		AppendExitList(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size, func);
 		return 0;
 	}
 
@@ -194,7 +194,7 @@ internal partial class Module1
 
 	internal unsafe static void _exit_callback()
 	{
-		RunExitList(ref amf, ref amj, ref amg);
+		RunExitList(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size);
 	}
 
 	internal unsafe static void _app_exit_callback()

@@ -17,12 +17,12 @@ public unsafe class StartupTests
 		Assert.Equal(Progress.Finished, Module1.nativeProgress);
 		Assert.Equal(Progress.Finished, Module1.perProcessProgress);
 		Assert.Equal(Progress.Finished, Module1.perAppDomainProgress);
-		Assert.Equal(1, Module1.all);
+		Assert.Equal(1, Module1.domainCount);
 		Assert.Equal(1, Module1.domainInitialized);
 		Assert.True(Module1.defaultDomainEntered);
 		Assert.False(Module1.IsInitializationPending());
 		Assert.True(Module1.IsLockCreated());
-		Assert.True(Module1.amg >= 32uL && Module1.__exit_list_size_app_domain == 32uL);
+		Assert.True(Module1.__exit_list_size >= 32uL && Module1.__exit_list_size_app_domain == 32uL);
 	}
 
 	[Fact]
