@@ -1611,7 +1611,7 @@ internal partial class Module1
 
 	internal unsafe static void Destroy(GridPointCloud* c)
 	{
-		bbs((PointCloud*)c);
+		Destroy((PointCloud*)c);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

@@ -62,7 +62,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void bbs(PointCloud* c)
+	internal unsafe static void Destroy(PointCloud* c)
 	{
 		Destroy(&c->colorLayers);
 		Destroy(&c->flags);
@@ -125,7 +125,7 @@ internal partial class Module1
 		}
 		else
 		{
-			bbs(c);
+			Destroy(c);
 			delete(c, (ulong)sizeof(PointCloud));
 		}
 	}
