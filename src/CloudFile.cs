@@ -27,11 +27,11 @@ internal partial class Module1
 
 	internal unsafe static void SetFilepath(PointCloud* c, char* filePath)
 	{
-		char* ptr = c->filepath;
-		ulong num = (ulong)new string(filePath).Length + 1;
-		c->filepath = Allocate((cy*)null, num);
-		Buffer.MemoryCopy(filePath, c->filepath, num * 2, num * 2);
-		FreeWideString(ptr);
+		char* oldPath = c->filepath;
+		ulong length = (ulong)new string(filePath).Length + 1;
+		c->filepath = Allocate((cy*)null, length);
+		Buffer.MemoryCopy(filePath, c->filepath, length * 2, length * 2);
+		FreeWideString(oldPath);
 	}
 
 	internal unsafe static char* GetFilepath(SdkImpl* c, Rec_PointCloud* theCloud)
@@ -64,65 +64,65 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void Save(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
-		PointCloud* ptr = FindOpenCloud(c, theCloud);
-		if (ptr == null)
+		PointCloud* cloud = FindOpenCloud(c, theCloud);
+		if (cloud == null)
 		{
 			return;
 		}
-		if (ptr->filepath == null)
+		if (cloud->filepath == null)
 		{
 			c->errorCode = (int)Rec_ErrorCode.Rec_NoFilepath;
 			return;
 		}
-		_iobuf* ptr2;
+		_iobuf* file;
 		fixed (char* mode = "wb")
 		{
-			ptr2 = _wfsopen(ptr->filepath, mode, _SH_DENYNO);
+			file = _wfsopen(cloud->filepath, mode, _SH_DENYNO);
 		}
-		if (ptr2 == null)
+		if (file == null)
 		{
 			c->errorCode = (int)Rec_ErrorCode.Rec_WriteFailed;
 			return;
 		}
-		TiXmlDocument tiXmlDocument;
-		TiXmlDocumentConstruct(&tiXmlDocument);
-		TiXmlDeclaration* ptr3 = (TiXmlDeclaration*)@new((ulong)sizeof(TiXmlDeclaration));
-		TiXmlDeclarationConstruct(ptr3, "1.0", "UTF-8", "");
-		LinkEndChild(&tiXmlDocument, ptr3);
-		TiXmlElement* ptr4 = NewElement("PointCloud");
-		LinkEndChild(&tiXmlDocument, ptr4);
-		SetAttribute(ptr4, "structured", ptr->grid ? "1" : "0");
-		SetAttribute(ptr4, "numPoints", NumPoints(ptr).ToString(CultureInfo.InvariantCulture));
-		SetAttribute(ptr4, "sensor", ptr->sensor);
-		string[] array = new string[16];
+		TiXmlDocument document;
+		TiXmlDocumentConstruct(&document);
+		TiXmlDeclaration* declaration = (TiXmlDeclaration*)@new((ulong)sizeof(TiXmlDeclaration));
+		TiXmlDeclarationConstruct(declaration, "1.0", "UTF-8", "");
+		LinkEndChild(&document, declaration);
+		TiXmlElement* root = NewElement("PointCloud");
+		LinkEndChild(&document, root);
+		SetAttribute(root, "structured", cloud->grid ? "1" : "0");
+		SetAttribute(root, "numPoints", NumPoints(cloud).ToString(CultureInfo.InvariantCulture));
+		SetAttribute(root, "sensor", cloud->sensor);
+		string[] pose = new string[16];
 		for (int i = 0; i < 16; i++)
 		{
-			array[i] = ptr->globalPose[i].ToString("G17", CultureInfo.InvariantCulture);
+			pose[i] = cloud->globalPose[i].ToString("G17", CultureInfo.InvariantCulture);
 		}
-		SetAttribute(ptr4, "pose", string.Join(" ", array));
-		if (ptr->grid)
+		SetAttribute(root, "pose", string.Join(" ", pose));
+		if (cloud->grid)
 		{
-			WriteExtraXml((GridPointCloud*)ptr, ptr4);
+			WriteExtraXml((GridPointCloud*)cloud, root);
 		}
 		else
 		{
-			WriteExtraXml(ptr, ptr4);
+			WriteExtraXml(cloud, root);
 		}
-		for (ColorLayerPtr* ptr5 = ptr->colorLayers._Myfirst; ptr5 < ptr->colorLayers._Mylast; ptr5++)
+		for (ColorLayerPtr* layer = cloud->colorLayers._Myfirst; layer < cloud->colorLayers._Mylast; layer++)
 		{
-			TiXmlElement* ptr6 = NewElement("ColorLayer");
-			SetAttribute(ptr6, "name", ptr5->_Myptr->name);
-			SetAttribute(ptr6, "dataType", ptr5->_Myptr->dataType);
-			LinkEndChild(ptr4, ptr6);
+			TiXmlElement* layerElement = NewElement("ColorLayer");
+			SetAttribute(layerElement, "name", layer->_Myptr->name);
+			SetAttribute(layerElement, "dataType", layer->_Myptr->dataType);
+			LinkEndChild(root, layerElement);
 		}
-		Print(&tiXmlDocument, ptr2, 0);
-		TiXmlDocumentDestroy(&tiXmlDocument);
-		bool flag = fputc(0, ptr2) == 0 && WriteBuffer(ptr2, &ptr->points) && WriteBuffer(ptr2, &ptr->flags);
-		for (ColorLayerPtr* ptr7 = ptr->colorLayers._Myfirst; ptr7 < ptr->colorLayers._Mylast; ptr7++)
+		Print(&document, file, 0);
+		TiXmlDocumentDestroy(&document);
+		bool written = fputc(0, file) == 0 && WriteBuffer(file, &cloud->points) && WriteBuffer(file, &cloud->flags);
+		for (ColorLayerPtr* layer = cloud->colorLayers._Myfirst; layer < cloud->colorLayers._Mylast; layer++)
 		{
-			flag = flag && WriteBuffer(ptr2, &ptr7->_Myptr->data);
+			written = written && WriteBuffer(file, &layer->_Myptr->data);
 		}
-		if ((fclose(ptr2) != 0) | !flag)
+		if ((fclose(file) != 0) | !written)
 		{
 			c->errorCode = (int)Rec_ErrorCode.Rec_WriteFailed;
 		}
@@ -152,44 +152,44 @@ internal partial class Module1
 	internal unsafe static Rec_PointCloud* OpenFile(SdkImpl* c, char* fileName)
 	{
 		c->errorCode = 0;
-		_iobuf* ptr;
+		_iobuf* file;
 		fixed (char* mode = "rb")
 		{
-			ptr = _wfsopen(fileName, mode, _SH_DENYNO);
+			file = _wfsopen(fileName, mode, _SH_DENYNO);
 		}
-		if (ptr == null)
+		if (file == null)
 		{
 			c->errorCode = (int)Rec_ErrorCode.Rec_FileNotFound;
 			return null;
 		}
-		MemoryStream memoryStream = new MemoryStream();
-		int num;
-		while ((num = fgetc(ptr)) > 0)
+		MemoryStream header = new MemoryStream();
+		int ch;
+		while ((ch = fgetc(file)) > 0)
 		{
-			memoryStream.WriteByte((byte)num);
+			header.WriteByte((byte)ch);
 		}
-		memoryStream.WriteByte(0);
-		PointCloud* ptr2 = null;
-		TiXmlDocument tiXmlDocument;
-		TiXmlDocumentConstruct(&tiXmlDocument);
-		fixed (byte* ptr3 = memoryStream.GetBuffer())
+		header.WriteByte(0);
+		PointCloud* cloud = null;
+		TiXmlDocument document;
+		TiXmlDocumentConstruct(&document);
+		fixed (byte* text = header.GetBuffer())
 		{
-			Parse(&tiXmlDocument, (sbyte*)ptr3, null, 0);
+			Parse(&document, (sbyte*)text, null, 0);
 		}
-		TiXmlElement* ptr4 = FirstChildElement(&tiXmlDocument, "PointCloud");
-		if (num == 0 && ptr4 != null)
+		TiXmlElement* root = FirstChildElement(&document, "PointCloud");
+		if (ch == 0 && root != null)
 		{
-			ptr2 = ReadCloud(c, ptr, ptr4);
+			cloud = ReadCloud(c, file, root);
 		}
-		TiXmlDocumentDestroy(&tiXmlDocument);
-		fclose(ptr);
-		if (ptr2 == null)
+		TiXmlDocumentDestroy(&document);
+		fclose(file);
+		if (cloud == null)
 		{
 			c->errorCode = (int)Rec_ErrorCode.Rec_InvalidFile;
 			return null;
 		}
-		SetFilepath(ptr2, fileName);
-		return AddOpenCloud(c, ptr2);
+		SetFilepath(cloud, fileName);
+		return AddOpenCloud(c, cloud);
 	}
 
 	/// <summary>
@@ -198,52 +198,52 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static PointCloud* ReadCloud(SdkImpl* c, _iobuf* file, TiXmlElement* element)
 	{
-		string[] array = new string(Attribute(element, "pose")).Split(' ');
-		if (array.Length != 16 || !uint.TryParse(new string(Attribute(element, "numPoints")), NumberStyles.None, CultureInfo.InvariantCulture, out var result))
+		string[] pose = new string(Attribute(element, "pose")).Split(' ');
+		if (pose.Length != 16 || !uint.TryParse(new string(Attribute(element, "numPoints")), NumberStyles.None, CultureInfo.InvariantCulture, out var numPoints))
 		{
 			return null;
 		}
-		PointCloud* ptr;
-		bool flag = true;
+		PointCloud* cloud;
+		bool complete = true;
 		if (new string(Attribute(element, "structured")) == "1")
 		{
-			GridPointCloud* ptr2 = CreateGridPointCloud(0u, 0u);
-			ReadExtraXml(ptr2, element);
-			flag = (ulong)ptr2->width * ptr2->height == result;
-			ptr = (PointCloud*)ptr2;
+			GridPointCloud* grid = CreateGridPointCloud(0u, 0u);
+			ReadExtraXml(grid, element);
+			complete = (ulong)grid->width * grid->height == numPoints;
+			cloud = (PointCloud*)grid;
 		}
 		else
 		{
-			ptr = CreatePointCloud();
-			ReadExtraXml(ptr, element);
+			cloud = CreatePointCloud();
+			ReadExtraXml(cloud, element);
 		}
-		ResizePoints(ptr, result);
+		ResizePoints(cloud, numPoints);
 		for (int i = 0; i < 16; i++)
 		{
-			flag &= double.TryParse(array[i], NumberStyles.Float, CultureInfo.InvariantCulture, out ptr->globalPose[i]);
+			complete &= double.TryParse(pose[i], NumberStyles.Float, CultureInfo.InvariantCulture, out cloud->globalPose[i]);
 		}
-		sbyte* ptr3 = Attribute(element, "sensor");
-		if (ptr3 != null)
+		sbyte* sensor = Attribute(element, "sensor");
+		if (sensor != null)
 		{
-			FreeString(ptr->sensor);
-			ptr->sensor = CopyString(ptr3);
+			FreeString(cloud->sensor);
+			cloud->sensor = CopyString(sensor);
 		}
-		for (TiXmlElement* ptr4 = FirstChildElement(element, "ColorLayer"); ptr4 != null; ptr4 = NextSiblingElement(ptr4, "ColorLayer"))
+		for (TiXmlElement* layerElement = FirstChildElement(element, "ColorLayer"); layerElement != null; layerElement = NextSiblingElement(layerElement, "ColorLayer"))
 		{
-			sbyte* ptr5 = Attribute(ptr4, "name");
-			sbyte* ptr6 = Attribute(ptr4, "dataType");
-			flag &= ptr5 != null && ptr6 != null && AddColorLayer(c, ptr, ptr5, ptr6) != null;
+			sbyte* name = Attribute(layerElement, "name");
+			sbyte* dataType = Attribute(layerElement, "dataType");
+			complete &= name != null && dataType != null && AddColorLayer(c, cloud, name, dataType) != null;
 		}
-		flag = flag && ReadBuffer(file, &ptr->points) && ReadBuffer(file, &ptr->flags);
-		for (ColorLayerPtr* ptr7 = ptr->colorLayers._Myfirst; ptr7 < ptr->colorLayers._Mylast; ptr7++)
+		complete = complete && ReadBuffer(file, &cloud->points) && ReadBuffer(file, &cloud->flags);
+		for (ColorLayerPtr* layer = cloud->colorLayers._Myfirst; layer < cloud->colorLayers._Mylast; layer++)
 		{
-			flag = flag && ReadBuffer(file, &ptr7->_Myptr->data);
+			complete = complete && ReadBuffer(file, &layer->_Myptr->data);
 		}
-		if (!flag)
+		if (!complete)
 		{
-			DeletePointCloud(ptr);
+			DeletePointCloud(cloud);
 			return null;
 		}
-		return ptr;
+		return cloud;
 	}
 }

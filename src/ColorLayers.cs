@@ -22,7 +22,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static ColorLayer* AddColorLayer(SdkImpl* c, PointCloud* cloud, sbyte* colorName, sbyte* dataType)
 	{
-		int num = 0;
+		int fieldSize = 0;
 		int i;
 		for (i = 0; dataType[i] != 0; i++)
 		{
@@ -31,30 +31,30 @@ internal partial class Module1
 			{
 				break;
 			}
-			num += typeCodeSize;
+			fieldSize += typeCodeSize;
 		}
 		if (i == 0 || dataType[i] != 0)
 		{
 			c->errorCode = (int)Rec_ErrorCode.Rec_InvalidDataType;
 			return null;
 		}
-		ColorLayer* ptr = (ColorLayer*)@new((ulong)sizeof(ColorLayer));
-		*ptr = default(ColorLayer);
-		ptr->cloud = cloud;
-		ptr->name = CopyString(colorName);
-		ptr->dataType = CopyString(dataType);
-		ptr->numFields = (ushort)i;
-		ptr->fieldSize = (ushort)num;
-		ulong num2 = (ulong)NumPoints(cloud) * (ulong)num;
-		Resize(&ptr->data, Allocate(GetAllocator(&ptr->data), num2), num2, 1uL);
+		ColorLayer* layer = (ColorLayer*)@new((ulong)sizeof(ColorLayer));
+		*layer = default(ColorLayer);
+		layer->cloud = cloud;
+		layer->name = CopyString(colorName);
+		layer->dataType = CopyString(dataType);
+		layer->numFields = (ushort)i;
+		layer->fieldSize = (ushort)fieldSize;
+		ulong dataSize = (ulong)NumPoints(cloud) * (ulong)fieldSize;
+		Resize(&layer->data, Allocate(GetAllocator(&layer->data), dataSize), dataSize, 1uL);
 		ColorLayerVector* colorLayers = &cloud->colorLayers;
 		if (colorLayers->_Mylast == colorLayers->_Myend)
 		{
-			ulong num3 = GrowCapacity(colorLayers, 8uL);
-			Reallocate(colorLayers, Allocate((hg*)colorLayers, num3), num3, 8uL);
+			ulong capacity = GrowCapacity(colorLayers, (ulong)sizeof(ColorLayerPtr));
+			Reallocate(colorLayers, Allocate((hg*)colorLayers, capacity), capacity, (ulong)sizeof(ColorLayerPtr));
 		}
-		(colorLayers->_Mylast++)->_Myptr = ptr;
-		return ptr;
+		(colorLayers->_Mylast++)->_Myptr = layer;
+		return layer;
 	}
 
 	/// <summary>
@@ -64,13 +64,13 @@ internal partial class Module1
 	internal unsafe static ColorLayer* FindColorLayer(SdkImpl* c, Rec_ColorLayer* theColor)
 	{
 		c->errorCode = 0;
-		for (CloudPtr* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
+		for (CloudPtr* entry = c->clouds._Myfirst; entry < c->clouds._Mylast; entry++)
 		{
-			for (ColorLayerPtr* ptr2 = ptr->cloud->colorLayers._Myfirst; ptr2 < ptr->cloud->colorLayers._Mylast; ptr2++)
+			for (ColorLayerPtr* layer = entry->cloud->colorLayers._Myfirst; layer < entry->cloud->colorLayers._Mylast; layer++)
 			{
-				if (ptr2->_Myptr == theColor)
+				if (layer->_Myptr == theColor)
 				{
-					return ptr2->_Myptr;
+					return layer->_Myptr;
 				}
 			}
 		}
@@ -101,16 +101,16 @@ internal partial class Module1
 
 	internal unsafe static Rec_ColorLayer* FindColorLayerByName(SdkImpl* c, Rec_PointCloud* theCloud, sbyte* colorName)
 	{
-		PointCloud* ptr = FindOpenCloud(c, theCloud);
-		if (ptr == null)
+		PointCloud* cloud = FindOpenCloud(c, theCloud);
+		if (cloud == null)
 		{
 			return null;
 		}
-		for (ColorLayerPtr* ptr2 = ptr->colorLayers._Myfirst; ptr2 < ptr->colorLayers._Mylast; ptr2++)
+		for (ColorLayerPtr* layer = cloud->colorLayers._Myfirst; layer < cloud->colorLayers._Mylast; layer++)
 		{
-			if (new string(ptr2->_Myptr->name) == new string(colorName))
+			if (new string(layer->_Myptr->name) == new string(colorName))
 			{
-				return (Rec_ColorLayer*)ptr2->_Myptr;
+				return (Rec_ColorLayer*)layer->_Myptr;
 			}
 		}
 		c->errorCode = (int)Rec_ErrorCode.Rec_ColorLayerNotFound;
@@ -174,14 +174,14 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static float* GetFloatDataField(SdkImpl* c, Rec_ColorLayer* theColor, uint i)
 	{
-		ColorLayer* ptr = FindColorLayer(c, theColor);
-		if (ptr == null)
+		ColorLayer* layer = FindColorLayer(c, theColor);
+		if (layer == null)
 		{
 			return null;
 		}
-		for (sbyte* ptr2 = ptr->dataType; *ptr2 != 0; ptr2++)
+		for (sbyte* code = layer->dataType; *code != 0; code++)
 		{
-			if ((*ptr2 | 0x20) != 'f')
+			if ((*code | 0x20) != 'f')
 			{
 				c->errorCode = (int)Rec_ErrorCode.Rec_InvalidDataType;
 				return null;

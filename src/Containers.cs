@@ -12,15 +12,15 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void* atd(ulong num)
 	{
-		ulong num2 = num + 39;
-		byte* ptr = (num2 > num) ? (byte*)@new(num2) : null;
-		if (ptr == null)
+		ulong rawSize = num + 39;
+		byte* raw = (rawSize > num) ? (byte*)@new(rawSize) : null;
+		if (raw == null)
 		{
 			throw new OutOfMemoryException();
 		}
-		byte* ptr2 = (byte*)(((ulong)ptr + 39) & ~31uL);
-		((byte**)ptr2)[-1] = ptr;
-		return ptr2;
+		byte* aligned = (byte*)(((ulong)raw + 39) & ~31uL);
+		((byte**)aligned)[-1] = raw;
+		return aligned;
 	}
 
 	/// <summary>
@@ -90,9 +90,9 @@ internal partial class Module1
 		*ptr = (byte*)first;
 		ptr[1] = (byte*)first + count * elementSize;
 		ptr[2] = ptr[1];
-		for (byte* ptr2 = (byte*)first; ptr2 < ptr[1]; ptr2++)
+		for (byte* b = (byte*)first; b < ptr[1]; b++)
 		{
-			*ptr2 = 0;
+			*b = 0;
 		}
 	}
 
@@ -174,8 +174,8 @@ internal partial class Module1
 	{
 		if (c->_Mylast == c->_Myend)
 		{
-			ulong num = GrowCapacity(c, 8uL);
-			Reallocate(c, Allocate(GetAllocator(c), num), num, 8uL);
+			ulong capacity = GrowCapacity(c, sizeof(double));
+			Reallocate(c, Allocate(GetAllocator(c), capacity), capacity, sizeof(double));
 		}
 		*(c->_Mylast++) = *_Val;
 	}

@@ -42,26 +42,26 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void GetBoundingBox(SdkImpl* c, Rec_PointCloud* theCloud, double* bbmin, double* bbmax)
 	{
-		PointCloud* ptr = FindOpenCloud(c, theCloud);
-		if (ptr == null)
+		PointCloud* cloud = FindOpenCloud(c, theCloud);
+		if (cloud == null)
 		{
 			return;
 		}
-		double* ptr2 = stackalloc double[3];
+		double* world = stackalloc double[3];
 		for (int i = 0; i < 3; i++)
 		{
 			bbmin[i] = double.PositiveInfinity;
 			bbmax[i] = double.NegativeInfinity;
 		}
-		for (uint num = 0u; num < NumPoints(ptr); num++)
+		for (uint pointIdx = 0u; pointIdx < NumPoints(cloud); pointIdx++)
 		{
-			if ((ptr->flags._Myfirst[num] & Rec_PointFlags.Rec_PointValid) != 0)
+			if ((cloud->flags._Myfirst[pointIdx] & Rec_PointFlags.Rec_PointValid) != 0)
 			{
-				GetWorldPoint(ptr, num, ptr2);
+				GetWorldPoint(cloud, pointIdx, world);
 				for (int j = 0; j < 3; j++)
 				{
-					bbmin[j] = Math.Min(bbmin[j], ptr2[j]);
-					bbmax[j] = Math.Max(bbmax[j], ptr2[j]);
+					bbmin[j] = Math.Min(bbmin[j], world[j]);
+					bbmax[j] = Math.Max(bbmax[j], world[j]);
 				}
 			}
 		}
@@ -141,49 +141,49 @@ internal partial class Module1
 	internal unsafe static ulong GetPointsForRendering(SdkImpl* c, double* renderingOffset, float* points, byte* color, ulong maxPointsVisible)
 	{
 		c->errorCode = 0;
-		ulong num = 0uL;
-		for (CloudPtr* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
+		ulong total = 0uL;
+		for (CloudPtr* entry = c->clouds._Myfirst; entry < c->clouds._Mylast; entry++)
 		{
-			num += ptr->cloud->visible ? NumValidPoints(ptr->cloud) : 0u;
+			total += entry->cloud->visible ? NumValidPoints(entry->cloud) : 0u;
 		}
 		SmartSubsampler smartSubsampler;
-		ConstructSmartSubsampler(&smartSubsampler, num, maxPointsVisible);
-		double* ptr2 = stackalloc double[3];
-		ulong num2 = 0uL;
-		for (CloudPtr* ptr3 = c->clouds._Myfirst; ptr3 < c->clouds._Mylast; ptr3++)
+		ConstructSmartSubsampler(&smartSubsampler, total, maxPointsVisible);
+		double* world = stackalloc double[3];
+		ulong written = 0uL;
+		for (CloudPtr* entry = c->clouds._Myfirst; entry < c->clouds._Mylast; entry++)
 		{
-			PointCloud* cloud = ptr3->cloud;
+			PointCloud* cloud = entry->cloud;
 			if (!cloud->visible)
 			{
 				continue;
 			}
-			ColorLayer* ptr4 = (cloud->renderingLayerIdx >= 0) ? cloud->colorLayers._Myfirst[cloud->renderingLayerIdx]._Myptr : null;
-			if (ptr4 != null && (ptr4->numFields < 3 || ptr4->fieldSize != ptr4->numFields))
+			ColorLayer* layer = (cloud->renderingLayerIdx >= 0) ? cloud->colorLayers._Myfirst[cloud->renderingLayerIdx]._Myptr : null;
+			if (layer != null && (layer->numFields < 3 || layer->fieldSize != layer->numFields))
 			{
-				ptr4 = null;
+				layer = null;
 			}
-			for (uint num3 = 0u; num3 < NumPoints(cloud); num3++)
+			for (uint pointIdx = 0u; pointIdx < NumPoints(cloud); pointIdx++)
 			{
-				if ((cloud->flags._Myfirst[num3] & Rec_PointFlags.Rec_PointValid) == 0 || !KeepNext(&smartSubsampler))
+				if ((cloud->flags._Myfirst[pointIdx] & Rec_PointFlags.Rec_PointValid) == 0 || !KeepNext(&smartSubsampler))
 				{
 					continue;
 				}
-				GetWorldPoint(cloud, num3, ptr2);
-				RGBcolor* ptr5 = (RGBcolor*)(color + num2 * 3);
+				GetWorldPoint(cloud, pointIdx, world);
+				RGBcolor* rgb = (RGBcolor*)(color + written * 3);
 				for (int i = 0; i < 3; i++)
 				{
-					points[num2 * 3 + (ulong)i] = (float)(ptr2[i] - renderingOffset[i]);
+					points[written * 3 + (ulong)i] = (float)(world[i] - renderingOffset[i]);
 				}
-				*ptr5 = (ptr4 != null) ? (*(RGBcolor*)(ptr4->data._Myfirst + (ulong)num3 * ptr4->fieldSize)) : new RGBcolor
+				*rgb = (layer != null) ? (*(RGBcolor*)(layer->data._Myfirst + (ulong)pointIdx * layer->fieldSize)) : new RGBcolor
 				{
 					r = byte.MaxValue,
 					g = byte.MaxValue,
 					b = byte.MaxValue
 				};
-				num2++;
+				written++;
 			}
 		}
 		Destroy(&smartSubsampler);
-		return num2;
+		return written;
 	}
 }

@@ -76,12 +76,12 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static ulong bcs(PointCloud* c)
 	{
-		ulong num = (ulong)sizeof(PointCloud) + (ulong)((byte*)c->points._Myend - (byte*)c->points._Myfirst) + (ulong)((byte*)c->flags._Myend - (byte*)c->flags._Myfirst);
-		for (ColorLayerPtr* ptr = c->colorLayers._Myfirst; ptr < c->colorLayers._Mylast; ptr++)
+		ulong size = (ulong)sizeof(PointCloud) + (ulong)((byte*)c->points._Myend - (byte*)c->points._Myfirst) + (ulong)((byte*)c->flags._Myend - (byte*)c->flags._Myfirst);
+		for (ColorLayerPtr* layer = c->colorLayers._Myfirst; layer < c->colorLayers._Mylast; layer++)
 		{
-			num += (ulong)sizeof(ColorLayer) + (ulong)(ptr->_Myptr->data._Myend - ptr->_Myptr->data._Myfirst);
+			size += (ulong)sizeof(ColorLayer) + (ulong)(layer->_Myptr->data._Myend - layer->_Myptr->data._Myfirst);
 		}
-		return num;
+		return size;
 	}
 
 	/// <summary>
@@ -89,13 +89,13 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static GridPointCloud* CreateGridPointCloud(uint width, uint height)
 	{
-		GridPointCloud* ptr = (GridPointCloud*)@new((ulong)sizeof(GridPointCloud));
-		bbq((PointCloud*)ptr);
-		ptr->cloud.grid = true;
-		ptr->width = width;
-		ptr->height = height;
-		ResizePoints((PointCloud*)ptr, width * height);
-		return ptr;
+		GridPointCloud* grid = (GridPointCloud*)@new((ulong)sizeof(GridPointCloud));
+		bbq((PointCloud*)grid);
+		grid->cloud.grid = true;
+		grid->width = width;
+		grid->height = height;
+		ResizePoints((PointCloud*)grid, width * height);
+		return grid;
 	}
 
 	/// <summary>
@@ -104,12 +104,12 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ResizePoints(PointCloud* c, uint numPoints)
 	{
-		Resize(&c->points, Allocate(GetAllocator(&c->points), numPoints), numPoints, 12uL);
-		Resize(&c->flags, Allocate(GetAllocator(&c->flags), numPoints), numPoints, 4uL);
-		for (ColorLayerPtr* ptr = c->colorLayers._Myfirst; ptr < c->colorLayers._Mylast; ptr++)
+		Resize(&c->points, Allocate(GetAllocator(&c->points), numPoints), numPoints, (ulong)sizeof(Point3f));
+		Resize(&c->flags, Allocate(GetAllocator(&c->flags), numPoints), numPoints, (ulong)sizeof(Rec_PointFlags));
+		for (ColorLayerPtr* layer = c->colorLayers._Myfirst; layer < c->colorLayers._Mylast; layer++)
 		{
-			ulong num = (ulong)numPoints * ptr->_Myptr->fieldSize;
-			Resize(&ptr->_Myptr->data, Allocate(GetAllocator(&ptr->_Myptr->data), num), num, 1uL);
+			ulong dataSize = (ulong)numPoints * layer->_Myptr->fieldSize;
+			Resize(&layer->_Myptr->data, Allocate(GetAllocator(&layer->_Myptr->data), dataSize), dataSize, 1uL);
 		}
 	}
 
@@ -135,8 +135,8 @@ internal partial class Module1
 		CloudVector* clouds = &c->clouds;
 		if (clouds->_Mylast == clouds->_Myend)
 		{
-			ulong num = GrowCapacity(clouds, 8uL);
-			Reallocate(clouds, Allocate(GetAllocator(clouds), num), num, 8uL);
+			ulong capacity = GrowCapacity(clouds, (ulong)sizeof(CloudPtr));
+			Reallocate(clouds, Allocate(GetAllocator(clouds), capacity), capacity, (ulong)sizeof(CloudPtr));
 		}
 		(clouds->_Mylast++)->cloud = cloud;
 		return (Rec_PointCloud*)cloud;
@@ -230,16 +230,16 @@ internal partial class Module1
 
 	internal unsafe static void CloseCloud(SdkImpl* c, Rec_PointCloud* theCloud)
 	{
-		PointCloud* ptr = FindOpenCloud(c, theCloud);
-		if (ptr != null)
+		PointCloud* cloud = FindOpenCloud(c, theCloud);
+		if (cloud != null)
 		{
-			CloudPtr* ptr2 = c->clouds._Myfirst;
-			while (ptr2->cloud != ptr)
+			CloudPtr* entry = c->clouds._Myfirst;
+			while (entry->cloud != cloud)
 			{
-				ptr2++;
+				entry++;
 			}
-			*ptr2 = *(--c->clouds._Mylast);
-			DeletePointCloud(ptr);
+			*entry = *(--c->clouds._Mylast);
+			DeletePointCloud(cloud);
 		}
 	}
 
@@ -267,15 +267,15 @@ internal partial class Module1
 
 	internal unsafe static uint NumValidPoints(PointCloud* c)
 	{
-		uint num = 0u;
-		for (Rec_PointFlags* ptr = c->flags._Myfirst; ptr < c->flags._Mylast; ptr++)
+		uint count = 0u;
+		for (Rec_PointFlags* flag = c->flags._Myfirst; flag < c->flags._Mylast; flag++)
 		{
-			if ((*ptr & Rec_PointFlags.Rec_PointValid) != 0)
+			if ((*flag & Rec_PointFlags.Rec_PointValid) != 0)
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	internal unsafe static uint GetWidth(SdkImpl* c, Rec_PointCloud* theCloud)
@@ -302,10 +302,10 @@ internal partial class Module1
 	internal unsafe static void GetPoint(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, float* xyz)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
-		uint num;
-		if (GridIndex(c, ptr, row, col, &num))
+		uint index;
+		if (GridIndex(c, ptr, row, col, &index))
 		{
-			*(Point3f*)xyz = ptr->points._Myfirst[num];
+			*(Point3f*)xyz = ptr->points._Myfirst[index];
 		}
 	}
 
@@ -333,10 +333,10 @@ internal partial class Module1
 	internal unsafe static void SetPointFromRowCol(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, float* xyz)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
-		uint num;
-		if (GridIndex(c, ptr, row, col, &num))
+		uint index;
+		if (GridIndex(c, ptr, row, col, &index))
 		{
-			ptr->points._Myfirst[num] = *(Point3f*)xyz;
+			ptr->points._Myfirst[index] = *(Point3f*)xyz;
 		}
 	}
 
@@ -352,10 +352,10 @@ internal partial class Module1
 	internal unsafe static void SetPointFlags(SdkImpl* c, Rec_PointCloud* theCloud, uint row, uint col, Rec_PointFlags flags)
 	{
 		PointCloud* ptr = FindOpenCloud(c, theCloud);
-		uint num;
-		if (GridIndex(c, ptr, row, col, &num))
+		uint index;
+		if (GridIndex(c, ptr, row, col, &index))
 		{
-			ptr->flags._Myfirst[num] = flags;
+			ptr->flags._Myfirst[index] = flags;
 		}
 	}
 
@@ -364,12 +364,12 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static ulong GetRAMUsed(SdkImpl* c)
 	{
-		ulong num = 0uL;
-		for (CloudPtr* ptr = c->clouds._Myfirst; ptr < c->clouds._Mylast; ptr++)
+		ulong size = 0uL;
+		for (CloudPtr* entry = c->clouds._Myfirst; entry < c->clouds._Mylast; entry++)
 		{
-			num += ptr->cloud->grid ? GetSizeInBytes((GridPointCloud*)ptr->cloud) : bcs(ptr->cloud);
+			size += entry->cloud->grid ? GetSizeInBytes((GridPointCloud*)entry->cloud) : bcs(entry->cloud);
 		}
-		return num;
+		return size;
 	}
 
 	/// <summary>
@@ -386,10 +386,10 @@ internal partial class Module1
 
 	internal unsafe static sbyte* CopyString(sbyte* s)
 	{
-		ulong num = (ulong)StringLength(s) + 1;
-		sbyte* ptr = (sbyte*)Allocate((cc*)null, num);
-		Buffer.MemoryCopy(s, ptr, num, num);
-		return ptr;
+		ulong size = (ulong)StringLength(s) + 1;
+		sbyte* copy = (sbyte*)Allocate((cc*)null, size);
+		Buffer.MemoryCopy(s, copy, size, size);
+		return copy;
 	}
 
 	internal unsafe static void FreeString(sbyte* s)

@@ -173,18 +173,18 @@ internal partial class Module1
 		EnterLock();
 		try
 		{
-			void** ptr = (void**)DecodePointer(begin);
-			void** ptr2 = (void**)DecodePointer(end);
-			if ((ulong)(ptr2 - ptr) == size)
+			void** first = (void**)DecodePointer(begin);
+			void** last = (void**)DecodePointer(end);
+			if ((ulong)(last - first) == size)
 			{
-				IntPtr intPtr = Marshal.ReAllocHGlobal((IntPtr)ptr, (IntPtr)(long)(size * 16));
-				ptr2 = (void**)intPtr.ToPointer() + (ptr2 - ptr);
-				ptr = (void**)intPtr.ToPointer();
+				IntPtr intPtr = Marshal.ReAllocHGlobal((IntPtr)first, (IntPtr)(long)(size * 16));
+				last = (void**)intPtr.ToPointer() + (last - first);
+				first = (void**)intPtr.ToPointer();
 				size *= 2;
 			}
-			*(ptr2++) = func;
-			begin = (void**)EncodePointer(ptr);
-			end = (void**)EncodePointer(ptr2);
+			*(last++) = func;
+			begin = (void**)EncodePointer(first);
+			end = (void**)EncodePointer(last);
 		}
 		finally
 		{
@@ -212,16 +212,16 @@ internal partial class Module1
 		{
 			return;
 		}
-		void** ptr = (void**)DecodePointer(begin);
-		void** ptr2 = (void**)DecodePointer(end);
+		void** first = (void**)DecodePointer(begin);
+		void** last = (void**)DecodePointer(end);
 		begin = (void**)EncodePointer(null);
 		end = begin;
 		size = 0uL;
-		while (--ptr2 >= ptr)
+		while (--last >= first)
 		{
-			((delegate*<void>)*ptr2)();
+			((delegate*<void>)*last)();
 		}
-		Marshal.FreeHGlobal((IntPtr)ptr);
+		Marshal.FreeHGlobal((IntPtr)first);
 		ReleaseLockReference();
 	}
 }

@@ -9,11 +9,11 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static bool IsLineEmpty(GridPointCloud* c, bool column, uint index)
 	{
-		uint num = column ? c->height : c->width;
-		for (uint num2 = 0u; num2 < num; num2++)
+		uint count = column ? c->height : c->width;
+		for (uint i = 0u; i < count; i++)
 		{
-			uint num3 = column ? (num2 * c->width + index) : (index * c->width + num2);
-			if ((c->cloud.flags._Myfirst[num3] & Rec_PointFlags.Rec_PointValid) != 0)
+			uint pointIdx = column ? (i * c->width + index) : (index * c->width + i);
+			if ((c->cloud.flags._Myfirst[pointIdx] & Rec_PointFlags.Rec_PointValid) != 0)
 			{
 				return false;
 			}
@@ -27,25 +27,25 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void AnalyzeForAutoShotTrimming(SdkImpl* c, Rec_PointCloud* theCloud, Rec_TrimmingOrientation* orientation, int* trimValue)
 	{
-		GridPointCloud* ptr = AsGrid(c, FindOpenCloud(c, theCloud));
-		if (ptr == null)
+		GridPointCloud* grid = AsGrid(c, FindOpenCloud(c, theCloud));
+		if (grid == null)
 		{
 			return;
 		}
 		*trimValue = -1;
 		for (int i = 0; i < 4; i++)
 		{
-			bool flag = i < 2;
-			uint num = flag ? ptr->width : ptr->height;
-			uint num2 = 0u;
-			while (num2 < num && IsLineEmpty(ptr, flag, (i % 2 == 0) ? num2 : (num - 1 - num2)))
+			bool columns = i < 2;
+			uint lineCount = columns ? grid->width : grid->height;
+			uint emptyLines = 0u;
+			while (emptyLines < lineCount && IsLineEmpty(grid, columns, (i % 2 == 0) ? emptyLines : (lineCount - 1 - emptyLines)))
 			{
-				num2++;
+				emptyLines++;
 			}
-			if ((int)num2 > *trimValue)
+			if ((int)emptyLines > *trimValue)
 			{
 				*orientation = (Rec_TrimmingOrientation)i;
-				*trimValue = (int)num2;
+				*trimValue = (int)emptyLines;
 			}
 		}
 	}
@@ -57,42 +57,42 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static Rec_PointCloud* Trim(SdkImpl* c, Rec_PointCloud* inputCloud, Rec_TrimmingOrientation orientation, int trimValue)
 	{
-		GridPointCloud* ptr = AsGrid(c, FindOpenCloud(c, inputCloud));
-		if (ptr == null)
+		GridPointCloud* grid = AsGrid(c, FindOpenCloud(c, inputCloud));
+		if (grid == null)
 		{
 			return null;
 		}
-		bool flag = orientation == Rec_TrimmingOrientation.Rec_TrimLeft || orientation == Rec_TrimmingOrientation.Rec_TrimRight;
-		if (trimValue < 0 || (uint)trimValue >= (flag ? ptr->width : ptr->height))
+		bool columns = orientation == Rec_TrimmingOrientation.Rec_TrimLeft || orientation == Rec_TrimmingOrientation.Rec_TrimRight;
+		if (trimValue < 0 || (uint)trimValue >= (columns ? grid->width : grid->height))
 		{
 			c->errorCode = (int)Rec_ErrorCode.Rec_IndexOutOfRange;
 			return null;
 		}
-		uint num = flag ? (ptr->width - (uint)trimValue) : ptr->width;
-		uint num2 = flag ? ptr->height : (ptr->height - (uint)trimValue);
-		uint num3 = (orientation == Rec_TrimmingOrientation.Rec_TrimLeft) ? ((uint)trimValue) : 0u;
-		uint num4 = (orientation == Rec_TrimmingOrientation.Rec_TrimTop) ? ((uint)trimValue) : 0u;
-		GridPointCloud* ptr2 = CreateGridPointCloud(num, num2);
-		PointCloud* cloud = &ptr2->cloud;
-		Buffer.MemoryCopy(ptr->cloud.globalPose, cloud->globalPose, 128L, 128L);
+		uint width = columns ? (grid->width - (uint)trimValue) : grid->width;
+		uint height = columns ? grid->height : (grid->height - (uint)trimValue);
+		uint firstCol = (orientation == Rec_TrimmingOrientation.Rec_TrimLeft) ? ((uint)trimValue) : 0u;
+		uint firstRow = (orientation == Rec_TrimmingOrientation.Rec_TrimTop) ? ((uint)trimValue) : 0u;
+		GridPointCloud* trimmed = CreateGridPointCloud(width, height);
+		PointCloud* cloud = &trimmed->cloud;
+		Buffer.MemoryCopy(grid->cloud.globalPose, cloud->globalPose, 128L, 128L);
 		FreeString(cloud->sensor);
-		cloud->sensor = CopyString(ptr->cloud.sensor);
-		for (ColorLayerPtr* ptr3 = ptr->cloud.colorLayers._Myfirst; ptr3 < ptr->cloud.colorLayers._Mylast; ptr3++)
+		cloud->sensor = CopyString(grid->cloud.sensor);
+		for (ColorLayerPtr* layer = grid->cloud.colorLayers._Myfirst; layer < grid->cloud.colorLayers._Mylast; layer++)
 		{
-			AddColorLayer(c, cloud, ptr3->_Myptr->name, ptr3->_Myptr->dataType);
+			AddColorLayer(c, cloud, layer->_Myptr->name, layer->_Myptr->dataType);
 		}
-		for (uint num5 = 0u; num5 < num2; num5++)
+		for (uint row = 0u; row < height; row++)
 		{
-			for (uint num6 = 0u; num6 < num; num6++)
+			for (uint col = 0u; col < width; col++)
 			{
-				uint num7 = (num5 + num4) * ptr->width + num6 + num3;
-				uint num8 = num5 * num + num6;
-				cloud->points._Myfirst[num8] = ptr->cloud.points._Myfirst[num7];
-				cloud->flags._Myfirst[num8] = ptr->cloud.flags._Myfirst[num7];
-				for (long num9 = 0L; num9 < ptr->cloud.colorLayers._Mylast - ptr->cloud.colorLayers._Myfirst; num9++)
+				uint sourceIdx = (row + firstRow) * grid->width + col + firstCol;
+				uint targetIdx = row * width + col;
+				cloud->points._Myfirst[targetIdx] = grid->cloud.points._Myfirst[sourceIdx];
+				cloud->flags._Myfirst[targetIdx] = grid->cloud.flags._Myfirst[sourceIdx];
+				for (long layerIdx = 0L; layerIdx < grid->cloud.colorLayers._Mylast - grid->cloud.colorLayers._Myfirst; layerIdx++)
 				{
-					ColorLayer* myptr = ptr->cloud.colorLayers._Myfirst[num9]._Myptr;
-					Buffer.MemoryCopy(myptr->data._Myfirst + (ulong)num7 * myptr->fieldSize, cloud->colorLayers._Myfirst[num9]._Myptr->data._Myfirst + (ulong)num8 * myptr->fieldSize, myptr->fieldSize, myptr->fieldSize);
+					ColorLayer* sourceLayer = grid->cloud.colorLayers._Myfirst[layerIdx]._Myptr;
+					Buffer.MemoryCopy(sourceLayer->data._Myfirst + (ulong)sourceIdx * sourceLayer->fieldSize, cloud->colorLayers._Myfirst[layerIdx]._Myptr->data._Myfirst + (ulong)targetIdx * sourceLayer->fieldSize, sourceLayer->fieldSize, sourceLayer->fieldSize);
 				}
 			}
 		}
